@@ -1,0 +1,14 @@
+namespace ValdeLor
+{
+	internal interface IDebug
+	{
+		void WriteLine();
+		void WriteLine( string msg );
+		void WriteLine( string msg, params object[] formatParams );
+		void Write( string msg );
+		void Write( string msg, params object[] formatParams );
+		void SetTitle( string title );
+		void ShowDisplay();
+		void Clear();
+	}
+}
