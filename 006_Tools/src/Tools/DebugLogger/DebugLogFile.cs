@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 using System.Security.AccessControl;
 
-namespace ValdeLor
+namespace Com.HP.App.HPTools.ValdeLor
 {
 	public class DebugLogFile : IDebug
 	{

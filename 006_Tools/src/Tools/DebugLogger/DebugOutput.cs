@@ -1,11 +1,18 @@
 using System;
 
-using HPTools;
+using Com.HP.App.HPTools;
 
-namespace ValdeLor
+namespace Com.HP.App.HPTools.ValdeLor
 {
 	public class DebugOutput
 	{
+		#region Public Level Constants
+
+		public const int ErrorsOnly = 1;
+		public const int Summary = 2;
+
+		#endregion
+
 		#region Private Static Fields
 
 		private static IDebug[] _debugOutput;

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace ValdeLor
+namespace Com.HP.App.HPTools.ValdeLor
 {
 	public class DebugWin : System.Windows.Forms.Form, IDebug
 	{

@@ -4,7 +4,7 @@ using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
 
-namespace HPTools
+namespace Com.HP.App.HPTools
 {
 	[GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[SerializableAttribute()]

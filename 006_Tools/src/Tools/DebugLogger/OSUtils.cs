@@ -5,7 +5,7 @@ using System.IO;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 
-namespace ValdeLor
+namespace Com.HP.App.HPTools
 {
 	public class OSUtils
 	{

@@ -1,4 +1,4 @@
-namespace ValdeLor
+namespace Com.HP.App.HPTools.ValdeLor
 {
 	internal interface IDebug
 	{

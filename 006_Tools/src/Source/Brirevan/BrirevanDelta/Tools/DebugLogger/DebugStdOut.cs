@@ -1,6 +1,6 @@
 using System;
 
-namespace ValdeLor
+namespace Com.HP.App.HPTools.ValdeLor
 {	
 	public class DebugStdOut : IDebug
 	{

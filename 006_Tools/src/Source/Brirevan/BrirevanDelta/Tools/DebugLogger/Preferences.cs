@@ -4,9 +4,9 @@ using System.Xml.Serialization;
 using System.Collections;
 using System.Text;
 
-using ValdeLor;
+using Com.HP.App.HPTools.ValdeLor;
 
-namespace HPTools
+namespace Com.HP.App.HPTools
 {
 	public class Preferences
 	{

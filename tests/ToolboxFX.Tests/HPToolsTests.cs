@@ -1,0 +1,123 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.AccessControl;
+using System.Windows.Forms;
+using Com.HP.App.HPTools;
+using Com.HP.App.HPTools.ValdeLor;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ToolboxFX.Tests
+{
+	public class HPToolsTests
+	{
+		static string Root(string debug)
+		{
+			string root = Path.Combine(Path.GetTempPath(), "tbfx-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(root, "defaults"));
+			string manifest = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "defaults", "manifest.xml"))
+				.Replace("<Debug>DebugStdOut,DebugLogFile</Debug>", "<Debug>" + debug + "</Debug>")
+				.Replace("<DebugLevel>3</DebugLevel>", "<DebugLevel>2</DebugLevel>");
+			File.WriteAllText(Path.Combine(root, "defaults", "manifest.xml"), manifest);
+			return root;
+		}
+
+		[Fact]
+		public void DebugOutputWritesToEverySinkAtOrUnderItsLevel()
+		{
+			string logDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "MellaDor", "ToolboxFX", "Logs");
+			string log = Path.Combine(logDir, "ToolboxFXDebugLog.txt"), store = Path.Combine(logDir, "ToolboxFXDebugLogStore.txt");
+			File.Delete(log);
+			File.Delete(store);
+			TextWriter console = Console.Out;
+			StringWriter stdout = new StringWriter();
+			Console.SetOut(stdout);
+			try
+			{
+				new Preferences(Root("DebugStdOut,DebugLogFile,DebugWin"));
+				DebugOutput.WriteLine("shown {0}", DebugOutput.Summary, "line");
+				DebugOutput.WriteLine("hidden", 3);
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+
+			Assert.Contains("shown line", stdout.ToString());
+			Assert.DoesNotContain("hidden", stdout.ToString());
+			Assert.Contains("shown line", File.ReadAllText(log));
+			Assert.DoesNotContain("hidden", File.ReadAllText(log));
+
+			DebugWin win = Application.OpenForms.OfType<DebugWin>().Last();
+			RichTextBox text = win.Controls.Find("_debugEditControl", true).OfType<RichTextBox>().Single();
+			Assert.Contains("shown line", text.Text);
+			win.Clear();
+			Assert.Equal("", text.Text);
+			win.Close();
+
+			// the log file rolls over into the store file at its maximum size
+			Console.SetOut(TextWriter.Null);
+			try
+			{
+				string line = new string('x', 10000);
+				for (int i = 0; i < 101 && !File.Exists(store); i++)
+				{
+					DebugOutput.WriteLine(line, DebugOutput.ErrorsOnly);
+				}
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			Assert.True(File.Exists(store));
+			Assert.True(new FileInfo(store).Length >= 1000000);
+		}
+
+		[Fact]
+		public void DebugOffWritesNothing()
+		{
+			TextWriter console = Console.Out;
+			StringWriter stdout = new StringWriter();
+			Console.SetOut(stdout);
+			try
+			{
+				new Preferences(Root("OFF"));
+				DebugOutput.WriteLine("silent", DebugOutput.ErrorsOnly);
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			Assert.False(DebugOutput.IsDebugEnabled());
+			Assert.Equal("", stdout.ToString());
+		}
+
+		[Fact]
+		public void PersistedSettingsAreReadBackAndUnknownKeysAreNull()
+		{
+			string dev = "port-" + Guid.NewGuid().ToString("N");
+			PersistenceManager.SetObject(dev, "flag", new PersistedBoolean(true));
+			PersistenceManager.SetObject(dev, "name", new PersistedString("server"));
+
+			Assert.True(((PersistedBoolean)PersistenceManager.GetObject(dev, "flag")).BooleanValue);
+			Assert.Equal("server", ((PersistedString)PersistenceManager.GetObject(dev, "name")).StringValue);
+			Assert.Null(PersistenceManager.GetObject(dev, "unknown"));
+			Assert.Null(PersistenceManager.GetObject("other-" + dev, "flag"));
+		}
+
+		[Fact]
+		public void OSUtilsCreatesMissingFilesAndAnswersThroughKernel32()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "tbfx-" + Guid.NewGuid().ToString("N"));
+			OSUtils.AddDirectorySecurity(dir, FileSystemRights.FullControl, AccessControlType.Allow);
+			OSUtils.AddFileSecurity(Path.Combine(dir, "a.txt"), FileSystemRights.FullControl, AccessControlType.Allow);
+			OSUtils.AddFileSecurity(Path.Combine(dir, "b.txt"), "Everyone", FileSystemRights.Read, AccessControlType.Allow);
+
+			Assert.True(File.Exists(Path.Combine(dir, "a.txt")));
+			Assert.True(File.Exists(Path.Combine(dir, "b.txt")));
+			Assert.Equal(IntPtr.Size == 8, OSUtils.IsCurrentProcessx64);
+		}
+	}
+}
