@@ -25,7 +25,7 @@ namespace HPServiceCommunicator
     /// <remarks>(HPMon) ServiceCommunicator class allows one to talk to the HPService and nothing outside the service. This 
     /// is what drives the Windows Service returning device information.
     /// </remarks>
-    public class ServiceCommunicator: MarshalByRefObject ,IDisposable 
+    public class ServiceCommunicator: MarshalByRefObject ,IDisposable, Com.HP.App.HPToolkit.HPDevice.IHPLaserJetService
     {
         #region DataMember(s)
 
@@ -181,6 +181,11 @@ namespace HPServiceCommunicator
                     String sError = ex.Message;
                     Started = false;
                 }
+                catch (NotImplementedException)
+                {
+                    // Mono has no Windows service controller: the service stand-in is started by hand, so go on and connect
+                    Started = true;
+                }
 
                 
                 if (Started)
@@ -239,7 +244,8 @@ namespace HPServiceCommunicator
                 // Create an IPC server channel.
                 _ipc = new IpcChannel(properties, ClientProvider, ServerProvider);
 
-                ChannelServices.RegisterChannel(_ipc, true);
+                // Mono's IpcChannel is not an ISecurableChannel: ask for security only where the channel offers it
+                ChannelServices.RegisterChannel(_ipc, (object)_ipc is ISecurableChannel);
 
                 // We also need to register the object we will support
                 RemotingConfiguration.RegisterWellKnownServiceType(typeof(ClientCallBackClass), 
