@@ -114,7 +114,7 @@ namespace PrinterServiceStandIn
                 case "remove":
                     Printer gone = Find(words[1]);
                     lock (this) { _printers.Remove(gone); }
-                    Notify(delegate(ClientCallBackClass c) { c.NotifyClientEnumerationRemove(new string[] { gone.Info.szPortName }); });
+                    Notify(delegate(ClientCallBackClass c) { c.NotifyClientEnumerationRemove(new string[] { gone.Info.GUID }); });
                     break;
                 case "connect":
                 case "disconnect":

@@ -11,8 +11,14 @@ using Xunit;
 
 namespace ToolboxFX.Tests
 {
-	public class HPToolsTests
+	public class HPToolsTests : IDisposable
 	{
+		public void Dispose()
+		{
+			// the other tests read the program's own root folder
+			new Preferences(AppDomain.CurrentDomain.BaseDirectory);
+		}
+
 		static string Root(string debug)
 		{
 			string root = Path.Combine(Path.GetTempPath(), "tbfx-" + Guid.NewGuid().ToString("N"));

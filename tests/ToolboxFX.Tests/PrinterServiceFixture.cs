@@ -2,6 +2,9 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
+using System.Collections;
+using Com.HP.App.HPTools;
+using Com.HP.App.HPToolkit.HPDevice;
 using HPServiceCommunicator;
 using Xunit;
 
@@ -39,6 +42,48 @@ namespace ToolboxFX.Tests
 			Expect("ready");
 
 			Communicator = ServiceCommunicator.Instance();
+		}
+
+		private Hashtable _modules;
+
+		/// <summary>
+		/// The startup modules, joined as the program joins them (created on first use).
+		/// </summary>
+		public Hashtable Modules
+		{
+			get
+			{
+				lock (this)
+				{
+					if (_modules == null)
+					{
+						new Preferences(AppDomain.CurrentDomain.BaseDirectory);
+						_modules = new Hashtable();
+						_modules["Enumeration"] = new EnumerateClientDeviceList();
+						foreach (IStartupModule module in new ArrayList(_modules.Values))
+						{
+							module.InitializeModule(_modules);
+						}
+					}
+					return _modules;
+				}
+			}
+		}
+
+		public EnumerateClientDeviceList Enumeration
+		{
+			get { return (EnumerateClientDeviceList)Modules["Enumeration"]; }
+		}
+
+		/// <summary>Adds a copy of the sample printer under another port, GUID and driver.</summary>
+		public string AddPrinter(string port, string guidEnd, string driver)
+		{
+			string folder = Path.Combine(Devices, "..", Path.GetFileName(Devices) + "-" + port);
+			Copy(Path.Combine(Devices, "FaxPrinter"), folder);
+			File.WriteAllText(Path.Combine(folder, "printer.xml"), File.ReadAllText(Path.Combine(folder, "printer.xml"))
+				.Replace("USB001", port).Replace("000000000001", guidEnd).Replace("IXVEVO LaserJet Fax 3050 PCL 6", driver));
+			Command("add " + folder);
+			return folder;
 		}
 
 		public static void Copy(string from, string to)

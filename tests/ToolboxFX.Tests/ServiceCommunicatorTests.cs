@@ -99,14 +99,14 @@ namespace ToolboxFX.Tests
 			ServiceCommunicator.EnumerationRemoval onRemove = r => { removed = r; added.Set(); };
 			c.ClientEnumerationAdditionEvent += onAdd;
 			c.ClientEnumerationRemovalEvent += onRemove;
+			// only one connection callback may be registered: lend the slot the device list may hold
+			FieldInfo slot = typeof(ServiceCommunicator).GetField("_clientCallBackForConnection", BindingFlags.NonPublic | BindingFlags.Instance);
+			object held = slot.GetValue(c);
+			slot.SetValue(c, null);
 			c.SubscribeToConnectionChangeEvents((guid, s) => { if (guid == Guid) { state = s; connection.Set(); } });
 			try
 			{
-				string second = Path.Combine(_service.Devices, "..", "second-" + System.Guid.NewGuid().ToString("N"));
-				PrinterServiceFixture.Copy(Path.Combine(_service.Devices, "FaxPrinter"), second);
-				File.WriteAllText(Path.Combine(second, "printer.xml"), File.ReadAllText(Path.Combine(second, "printer.xml"))
-					.Replace("USB001", "USB002").Replace("000000000001", "000000000002"));
-				_service.Command("add " + second);
+				_service.AddPrinter("USB002", "000000000002", "IXVEVO LaserJet Fax 3050 PCL 6");
 				Assert.True(added.WaitOne(10000));
 				ArrayList printers = null;
 				c.ReturnListOfDevices(ref printers);
@@ -114,7 +114,7 @@ namespace ToolboxFX.Tests
 
 				_service.Command("remove USB002");
 				Assert.True(added.WaitOne(10000));
-				Assert.Equal(new[] { "USB002" }, removed);
+				Assert.Equal(new[] { "6f1c7e0a-3d2b-4c55-9a0e-000000000002" }, removed);
 
 				_service.Command("disconnect USB001");
 				Assert.True(connection.WaitOne(10000));
@@ -127,8 +127,7 @@ namespace ToolboxFX.Tests
 			{
 				c.ClientEnumerationAdditionEvent -= onAdd;
 				c.ClientEnumerationRemovalEvent -= onRemove;
-				// only one connection callback may be registered: leave the slot free for the device list
-				typeof(ServiceCommunicator).GetField("_clientCallBackForConnection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(c, null);
+				slot.SetValue(c, held);
 			}
 		}
 

@@ -80,6 +80,10 @@ namespace Com.HP.App.HPToolkit.HPDevice
 				
 				RegisterServiceEvents(HPLaserJetServiceWrapper.Instance());
 			}
+			else
+			{
+				_hsc = HPLaserJetServiceWrapper.Instance();
+			}
 
 			// Run the device list collection regardless of if we are using the device definition file.  This way we populate
 			//	the internal device list consistently.
@@ -105,10 +109,10 @@ namespace Com.HP.App.HPToolkit.HPDevice
 		{
 			this._hsc = hsc;
 			// subscribe to this event
-			_hsc.SonServiceCloseEvent += new ServiceCloseDelegate(OnSonServiceCloseEvent);
-			_hsc.ClientEnumerationAdditionEvent += new EnumerationAddition(OnClientEnumerationAdditionEvent);
-			_hsc.ClientEnumerationRemovalEvent += new EnumerationRemoval(OnClientEnumerationRemovalEvent);
-			_hsc.SubscribeToConnectionChangeEvents(new ServiceCommunicationObjects.DeviceConnectionStateCallBack(DeviceConnectionState));
+			_hsc.SonServiceCloseEvent += new HPServiceCommunicator.ServiceCommunicator.ServiceCloseDelegate(OnSonServiceCloseEvent);
+			_hsc.ClientEnumerationAdditionEvent += new HPServiceCommunicator.ServiceCommunicator.EnumerationAddition(OnClientEnumerationAdditionEvent);
+			_hsc.ClientEnumerationRemovalEvent += new HPServiceCommunicator.ServiceCommunicator.EnumerationRemoval(OnClientEnumerationRemovalEvent);
+			_hsc.SubscribeToConnectionChangeEvents(new HPServiceCommunicator.ServiceCommunicator.DeviceConnectionStateCallBack(DeviceConnectionState));
 		}
 
 		/// <summary>
@@ -189,7 +193,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 									_hsc.ReturnListOfDevices(ref listFromService);
 									if (listFromService != null)
 									{
-										foreach (ServiceCommunicationObjects.PRINTER_INFORMATION_TRANSPORT_STRUCT pitsFromService in listFromService)
+										foreach (global::ServiceCommunicationObjects.PRINTER_INFORMATION_TRANSPORT_STRUCT pitsFromService in listFromService)
 										{
 											if (pitsFromService.GUID.Equals(cd.DevGuid))
 											{
@@ -236,7 +240,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 			{
 				DeviceDefinition deviceDefinition = RetrieveDeviceDefinitionResource;
 				Hashtable devList = Hashtable.Synchronized(new Hashtable(devListFromService.Count));
-				foreach (ServiceCommunicationObjects.PRINTER_INFORMATION_TRANSPORT_STRUCT structPrt in devListFromService)
+				foreach (global::ServiceCommunicationObjects.PRINTER_INFORMATION_TRANSPORT_STRUCT structPrt in devListFromService)
 				{
 					ArrayList friendlyNameList = new ArrayList(structPrt.FriendlyNames.Length);
 					foreach (string name in structPrt.FriendlyNames)
@@ -330,7 +334,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 		private Hashtable DeviceDefinitionFileEnumeration (ArrayList devListFromService)
 		{
 			Hashtable devList = Hashtable.Synchronized(new Hashtable(devListFromService.Count));
-			foreach (ServiceCommunicationObjects.PRINTER_INFORMATION_TRANSPORT_STRUCT structPrt in devListFromService)
+			foreach (global::ServiceCommunicationObjects.PRINTER_INFORMATION_TRANSPORT_STRUCT structPrt in devListFromService)
 			{
 				ArrayList friendlyNameList = new ArrayList(structPrt.FriendlyNames.Length);
 				foreach (string name in structPrt.FriendlyNames)
@@ -473,7 +477,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 					try
 					{
 						// Go through all the devices in the list
-						foreach (ServiceCommunicationObjects.PRINTER_INFORMATION_TRANSPORT_STRUCT structPrt in devListFromService)
+						foreach (global::ServiceCommunicationObjects.PRINTER_INFORMATION_TRANSPORT_STRUCT structPrt in devListFromService)
 						{
 							// Only process devices that are new
 							if (_devList != null && !_devList.ContainsKey(structPrt.szPortName))

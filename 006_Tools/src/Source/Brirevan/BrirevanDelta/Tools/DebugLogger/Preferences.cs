@@ -154,7 +154,7 @@ namespace Com.HP.App.HPTools
 			}
 		}
 
-		private static object GetValueType(ManifestValue manValue)
+		public static object GetValueType(ManifestValue manValue)
 		{
 			object objToKeep = null;
 

@@ -1,0 +1,213 @@
+using System;
+using System.Collections;
+using System.Collections.Specialized;
+using System.IO;
+using System.Resources;
+using System.Threading;
+using Com.HP.App.HPTools;
+using Com.HP.App.HPToolkit;
+using Com.HP.App.HPToolkit.HPDevice;
+using HPServiceCommunicator;
+using Xunit;
+
+namespace ToolboxFX.Tests
+{
+	[Collection("PrinterService")]
+	public class HPToolkitTests
+	{
+		private readonly PrinterServiceFixture _service;
+
+		public HPToolkitTests(PrinterServiceFixture service)
+		{
+			_service = service;
+		}
+
+		[Fact]
+		public void EnumerationFollowsThePrintersOfTheService()
+		{
+			EnumerateClientDeviceList list = _service.Enumeration;
+			ClientDevice device = list["USB001"];
+			Assert.Equal("6f1c7e0a-3d2b-4c55-9a0e-000000000001", device.DevGuid);
+			Assert.Equal("IXVEVO LaserJet Fax 3050", device["Model"]);
+			Assert.Equal(60, device["NumMinutes"]);
+			Assert.Same(list, device.DeviceList);
+			Assert.Contains("USB001", list.DeviceList.Keys.Cast());
+
+			AutoResetEvent raised = new AutoResetEvent(false);
+			string port = null;
+			DeviceEnumAddEventHandler onAdd = (s, e) => { port = e.PortName; raised.Set(); };
+			DeviceEnumRemoveEventHandler onRemove = (s, e) => { port = "-" + e.PortName; raised.Set(); };
+			DeviceConnectionStateEventHandler onState = (guid, state) => { port = guid + state; raised.Set(); };
+			list.ClientEnumerationAdditionEvent += onAdd;
+			list.ClientEnumerationRemoveEvent += onRemove;
+			list.DeviceConnectionStateEvent += onState;
+			try
+			{
+				_service.AddPrinter("USB003", "000000000003", "IXVEVO LaserJet Fax 3050 PCL 6");
+				Assert.True(raised.WaitOne(10000));
+				Assert.Equal("USB003", port);
+				Assert.NotNull(list["USB003"]);
+
+				_service.Command("remove USB003");
+				Assert.True(raised.WaitOne(10000));
+				Assert.Equal("-USB003", port);
+				Assert.Null(list["USB003"]);
+
+				_service.AddPrinter("USB004", "000000000004", "Some Other Driver");
+				Assert.False(raised.WaitOne(1500));
+				Assert.Null(list["USB004"]);
+
+				device.ModelName = null;
+				_service.Command("disconnect USB001");
+				_service.Command("connect USB001");
+				Assert.True(raised.WaitOne(10000));
+				Assert.True(raised.WaitOne(10000));
+				Assert.Equal("6f1c7e0a-3d2b-4c55-9a0e-000000000001Connected", port);
+				Assert.Equal("IXVEVO LaserJet Fax 3050", device.ModelName);
+			}
+			finally
+			{
+				list.ClientEnumerationAdditionEvent -= onAdd;
+				list.ClientEnumerationRemoveEvent -= onRemove;
+				list.DeviceConnectionStateEvent -= onState;
+			}
+		}
+
+		[Fact]
+		public void EnumerationWithoutDefinitionFilesUsesTheResourceTable()
+		{
+			new Preferences(AppDomain.CurrentDomain.BaseDirectory);
+			ClientDevice device = new EnumerateClientDeviceList(false)["USB001"];
+			Assert.Equal("IXVEVO LaserJet Fax 3050", device["Model"]);
+			Assert.Equal("FaxLog", device["FaxLogFolderPrefix"]);
+		}
+
+		private static string Model(string products, string name, string inherits, string values)
+		{
+			string dir = Path.Combine(products, name);
+			Directory.CreateDirectory(dir);
+			File.WriteAllText(Path.Combine(dir, "DriverList.xml"), "<DriverList><Model name='" + name + "'" +
+				(inherits == null ? "" : " inherits='" + inherits + "'") + "><Driver>" + name + " Driver</Driver></Model></DriverList>");
+			File.WriteAllText(Path.Combine(dir, "DeviceDefinition.xml"), "<DeviceDefinition><ConstructorList>" + values + "</ConstructorList></DeviceDefinition>");
+			return dir;
+		}
+
+		private static string Products()
+		{
+			string products = Path.Combine(Path.GetTempPath(), "tbfx-products-" + Guid.NewGuid().ToString("N"));
+			Model(products, "Parent Model", null, "<ValueList><Value name='A' dataType='integer'>1</Value><Value name='B' dataType='integer'>1</Value></ValueList>" +
+				"<ObjectList><Object name='Builder' assembly='mscorlib'><ClassName>System.Text.StringBuilder</ClassName><ParameterList>" +
+				"<UseObject>Model</UseObject><Value name='capacity' dataType='integer'>10</Value></ParameterList></Object></ObjectList>");
+			Model(products, "Child Model", "Parent Model", "<ValueList><Value name='B' dataType='string'>two</Value></ValueList>");
+			return products;
+		}
+
+		private static ClientDevice Device(string products, string model)
+		{
+			ModelFinder models = new ModelFinder(products);
+			return new ClientDevice(null, "guid", null, models[model + " Driver"], new ArrayList { "Friendly" }, "PORT", null, 9100, null,
+				null, null, model, products, false, true, true, "1", models.Parents, null);
+		}
+
+		[Fact]
+		public void DevicesAreBuiltFromTheirModelAndItsAncestors()
+		{
+			string products = Products();
+			ModelFinder models = new ModelFinder(products);
+			Assert.Equal("Child Model", models["Child Model Driver"].name);
+			Assert.Equal("Parent Model", models.Parents["Child Model"]);
+			Assert.Null(models["Unknown Driver"]);
+
+			ClientDevice device = Device(products, "Child Model");
+			Assert.Equal(new ArrayList { "Child Model", "Parent Model" }, device.InheritanceList);
+			Assert.Equal(1, device["A"]);
+			Assert.Equal("two", device["B"]);
+			Assert.Equal("Child Model", device["Builder"].ToString());
+			Assert.Equal("Child_Model", device["FixedName"]);
+			Assert.Equal("Friendly", device.FriendlyName);
+
+			File.WriteAllText(Path.Combine(products, "Parent Model", "DriverList.xml"), "<DriverList><Model");
+			Assert.Throws<InvalidOperationException>(() => new ModelFinder(products));
+		}
+
+		private static void Strings(string dir, string name, string culture, params string[] pairs)
+		{
+			Directory.CreateDirectory(dir);
+			using (ResourceWriter writer = new ResourceWriter(Path.Combine(dir, name + (culture == null ? "" : "." + culture) + ".resources")))
+			{
+				for (int i = 0; i < pairs.Length; i += 2)
+				{
+					writer.AddResource(pairs[i], pairs[i + 1]);
+				}
+			}
+		}
+
+		[Fact]
+		public void StringsComeFromTheDeviceItsAncestorsThenTheGlobalFile()
+		{
+			new Preferences(AppDomain.CurrentDomain.BaseDirectory);
+			string global = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "resources", "strings");
+			Strings(global, "TestStrings.properties", null, "res_Hello", "Hello $", "res_Own", "global own", "res_Parent", "global parent");
+			Strings(global, "TestStrings.properties", "fr-FR", "res_Hello", "Bonjour $");
+			string products = Products();
+			Strings(Path.Combine(products, "Child Model", "resources", "strings"), "Child_Model", null, "res_Own", "child own");
+			Strings(Path.Combine(products, "Parent Model", "resources", "strings"), "Parent_Model", null, "res_Parent", "parent");
+
+			StringFactory strings = new StringFactory("TestStrings.properties", "fr-fr;q=1.0, en-us;q=0.3");
+			Assert.Equal("Bonjour Marie", strings.GetString("res_Hello", "Marie"));
+			Assert.Equal("Key res_None not found.", strings.GetString("res_None"));
+			Assert.Equal("ltr", strings.TextDirection);
+
+			object productsDir = Preferences.GetValue("ProductsDirectory");
+			Preferences.SetElement("ProductsDirectory", products);
+			try
+			{
+				strings.StringFactoryDevice = Device(products, "Child Model");
+				Assert.Equal("child own", strings.GetString("res_Own"));
+				Assert.Equal("parent", strings.GetString("res_Parent"));
+				Assert.Equal("Bonjour Marie", strings.GetString("res_Hello", "Marie"));
+			}
+			finally
+			{
+				Preferences.SetElement("ProductsDirectory", productsDir);
+			}
+
+			Assert.Equal("rtl", new StringFactory("TestStrings.properties", "ar-sa;q=1.0").TextDirection);
+		}
+
+		[Fact]
+		public void URLDecoderDecodesUtf8AndKeepsBadEscapes()
+		{
+			Assert.Equal("a b cé€", URLDecoder.Decode("a+b%20c%C3%A9%E2%82%AC"));
+			Assert.Equal("100%zz", URLDecoder.Decode("100%zz"));
+		}
+
+		[Fact]
+		public void RawPrintingWritesTheDocumentToThePrinterSpool()
+		{
+			string spool = Path.Combine(Path.GetTempPath(), "tbfx-spool-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(spool, "Fax Printer"));
+			Environment.SetEnvironmentVariable("WINSPOOL_DIR", spool);
+			// a Windows path, as the program names its files
+			string file = spool + "\\job-" + Guid.NewGuid().ToString("N") + ".pjl";
+			File.WriteAllText(file, "@PJL FILE");
+
+			Assert.True(RawPrinterHelper.SendStringToPrinter("Fax Printer", "@PJL STRING"));
+			Assert.True(RawPrinterHelper.SendFileToPrinter("Fax Printer", file));
+			Assert.False(RawPrinterHelper.SendStringToPrinter("No Printer", "x") && Directory.Exists(Path.Combine(spool, "No Printer")));
+			Assert.False(RawPrinterHelper.SendFileToPrinter("No Printer", file));
+
+			string[] documents = Directory.GetFiles(Path.Combine(spool, "Fax Printer"));
+			Array.Sort(documents);
+			Assert.Equal(new[] { "@PJL STRING", "@PJL FILE" }, Array.ConvertAll(documents, File.ReadAllText));
+		}
+	}
+
+	static class Enumerables
+	{
+		public static System.Collections.Generic.IEnumerable<object> Cast(this ICollection items)
+		{
+			foreach (object item in items) yield return item;
+		}
+	}
+}
