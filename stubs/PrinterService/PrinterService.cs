@@ -3,7 +3,7 @@
 // Its printers are the subfolders of a devices folder: printer.xml holds the transport fields
 // (PRINTER_INFORMATION_TRANSPORT_STRUCT), the other files are the printer's resources under their
 // request paths. GET reads the file, PUT and POST write the body there, DELETE removes it; a missing
-// file answers 404, a disconnected printer 904.
+// file answers 404, a disconnected printer 904 (the call itself fails only for an unknown printer).
 // Commands on standard input:
 //   add <folder>  remove <port>  disconnect <port>  connect <port>
 //   event <port> <EventType> <url> [resourceType]  quit
@@ -253,7 +253,7 @@ namespace PrinterServiceStandIn
             if (!printer.Info.Connected)
             {
                 response = new DeviceResponse(null, "904");
-                return false;
+                return true;
             }
 
             string path = request.RequestUri;
@@ -283,7 +283,8 @@ namespace PrinterServiceStandIn
                 }
             }
             Console.WriteLine("{0} {1} {2} -> {3}", method, printer.Info.szPortName, request.RequestUri, response.RawResponseCode);
-            return response.ResponseCode == DeviceResponse.ResponseCodeEnum.OK200 || response.ResponseCode == DeviceResponse.ResponseCodeEnum.Created201;
+            // the request reached the printer: its answer is in the response code
+            return true;
         }
 
         private bool Subscribe(string dev, string client, ServiceCommunicator.EventTypes[] types, bool create)

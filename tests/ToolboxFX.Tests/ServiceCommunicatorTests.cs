@@ -57,9 +57,9 @@ namespace ToolboxFX.Tests
 		public void DeviceRequestsReadAndWriteThePrinterFiles()
 		{
 			ServiceCommunicator c = _service.Communicator;
-			DeviceResponse response = Get("/DevMgmt/Test.xml");
+			DeviceResponse response = Get("/DevMgmt/FaxTasks.xml");
 			Assert.Equal(DeviceResponse.ResponseCodeEnum.OK200, response.ResponseCode);
-			Assert.Contains("<Test>hello</Test>", Encoding.UTF8.GetString(response.ResponseBuffer));
+			Assert.Contains("<ReceiveToPC>false</ReceiveToPC>", Encoding.UTF8.GetString(response.ResponseBuffer));
 			Assert.Equal(DeviceResponse.ResponseCodeEnum.NotFound404, Get("/DevMgmt/Missing.xml").ResponseCode);
 
 			response = null;
@@ -69,18 +69,18 @@ namespace ToolboxFX.Tests
 			Assert.Equal(DeviceResponse.ResponseCodeEnum.Created201, response.ResponseCode);
 			Assert.True(c.HttpDeleteRequest(Guid, new DeviceRequest("/DevMgmt/Posted.xml", null, null), ref response));
 			Assert.False(File.Exists(Path.Combine(_service.Devices, "FaxPrinter", "DevMgmt", "Posted.xml")));
-			Assert.False(c.HttpDeleteRequest(Guid, new DeviceRequest("/DevMgmt/Posted.xml", null, null), ref response));
+			Assert.True(c.HttpDeleteRequest(Guid, new DeviceRequest("/DevMgmt/Posted.xml", null, null), ref response));
 			Assert.Equal(DeviceResponse.ResponseCodeEnum.NotFound404, response.ResponseCode);
 
 			ArrayList responses = null;
-			c.HttpMultipleGetRequests(Guid, new ArrayList { new DeviceRequest("/DevMgmt/Test.xml", null, null), new DeviceRequest("/nothing", null, null) }, ref responses);
+			c.HttpMultipleGetRequests(Guid, new ArrayList { new DeviceRequest("/DevMgmt/FaxTasks.xml", null, null), new DeviceRequest("/nothing", null, null) }, ref responses);
 			Assert.Equal(DeviceResponse.ResponseCodeEnum.OK200, ((DeviceResponse)responses[0]).ResponseCode);
 			Assert.Equal(DeviceResponse.ResponseCodeEnum.NotFound404, ((DeviceResponse)responses[1]).ResponseCode);
 
 			_service.Command("disconnect USB001");
 			try
 			{
-				Assert.Equal(DeviceResponse.ResponseCodeEnum.DeviceDisconnected, Get("/DevMgmt/Test.xml").ResponseCode);
+				Assert.Equal(DeviceResponse.ResponseCodeEnum.DeviceDisconnected, Get("/DevMgmt/FaxTasks.xml").ResponseCode);
 			}
 			finally
 			{

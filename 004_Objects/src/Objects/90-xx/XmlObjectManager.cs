@@ -205,13 +205,13 @@ namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
 
                     switch (response.ResponseCode)
                     {
-                        case DeviceResponse.ResponseCodeEnum.HTTP_OK:
-                        case DeviceResponse.ResponseCodeEnum.HTTP_CREATED: //set returned created
-                        case DeviceResponse.ResponseCodeEnum.HTTP_ACCEPTED: //set is currently running- try again later
+                        case DeviceResponse.ResponseCodeEnum.OK200:
+                        case DeviceResponse.ResponseCodeEnum.Created201: //set returned created
+                        case DeviceResponse.ResponseCodeEnum.Accepted202: //set is currently running- try again later
                             _currentResponseCode = null;
                             _locationHeader =  "NOT SURE IF SERVICE WILL RETURN A LOCATION";
                             break;
-                        case DeviceResponse.ResponseCodeEnum.REQUEST_INFO_ERROR_OCCURRED: //device is disconnected
+                        case DeviceResponse.ResponseCodeEnum.DeviceDisconnected: //device is disconnected
                             _deviceConnected = false;
                             if (DeviceDisconnected != null)
                                 DeviceDisconnected(this, null);
@@ -268,8 +268,8 @@ namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
 
                     switch (response.ResponseCode)
                     {
-                        case DeviceResponse.ResponseCodeEnum.HTTP_OK: //URI returned ok
-                        case DeviceResponse.ResponseCodeEnum.HTTP_ACCEPTED: //job is currently running- try again later, send response back
+                        case DeviceResponse.ResponseCodeEnum.OK200: //URI returned ok
+                        case DeviceResponse.ResponseCodeEnum.Accepted202: //job is currently running- try again later, send response back
                             if (response.ResponseBuffer != null && response.ResponseBuffer.Length > 0)
                             {
                                 _currentResponseCode = null;
@@ -278,7 +278,7 @@ namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
                             }
                             _currentResponseCode = ((int)response.ResponseCode).ToString();
                             break;
-                        case DeviceResponse.ResponseCodeEnum.REQUEST_INFO_ERROR_OCCURRED: //device is disconnected
+                        case DeviceResponse.ResponseCodeEnum.DeviceDisconnected: //device is disconnected
                             _currentResponseCode = ((int)response.ResponseCode).ToString();
                             _deviceConnected = false;
                             if (DeviceDisconnected != null)
@@ -322,11 +322,11 @@ namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
 
                         switch (response.ResponseCode)
                         {
-                            case DeviceResponse.ResponseCodeEnum.HTTP_OK: //URI returned ok
-                            case DeviceResponse.ResponseCodeEnum.HTTP_ACCEPTED: //job is currently running- try again later, send response back
+                            case DeviceResponse.ResponseCodeEnum.OK200: //URI returned ok
+                            case DeviceResponse.ResponseCodeEnum.Accepted202: //job is currently running- try again later, send response back
                                 results[treeName] = response.ResponseBuffer;
                                 break;
-                            case DeviceResponse.ResponseCodeEnum.REQUEST_INFO_ERROR_OCCURRED: //device is disconnected
+                            case DeviceResponse.ResponseCodeEnum.DeviceDisconnected: //device is disconnected
                                 _currentResponseCode = ((int)response.ResponseCode).ToString();
                                 _deviceConnected = false;
                                 results[treeName] = (int) response.ResponseCode;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.IO;
-using Com.HP.App.HPToolkit.Communication;
 using System.Collections.Specialized;
 
 namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
