@@ -3,6 +3,9 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Collections;
+using System.Threading;
+using System.Windows.Forms;
+using Com.HP.App.Alerts;
 using Com.HP.App.HPTools;
 using Com.HP.App.HPToolkit.HPDevice;
 using HPServiceCommunicator;
@@ -45,9 +48,11 @@ namespace ToolboxFX.Tests
 		}
 
 		private Hashtable _modules;
+		private Control _ui;
 
 		/// <summary>
-		/// The startup modules, joined as the program joins them (created on first use).
+		/// The startup modules, created and initialized as the program does it, on a thread that then
+		/// runs the WinForms message loop (made on first use).
 		/// </summary>
 		public Hashtable Modules
 		{
@@ -57,17 +62,39 @@ namespace ToolboxFX.Tests
 				{
 					if (_modules == null)
 					{
-						new Preferences(AppDomain.CurrentDomain.BaseDirectory);
-						_modules = new Hashtable();
-						_modules["Enumeration"] = new EnumerateClientDeviceList();
-						foreach (IStartupModule module in new ArrayList(_modules.Values))
+						ManualResetEvent ready = new ManualResetEvent(false);
+						Thread loop = new Thread(delegate()
 						{
-							module.InitializeModule(_modules);
-						}
+							new Preferences(AppDomain.CurrentDomain.BaseDirectory);
+							Hashtable modules = new Hashtable();
+							modules["Enumeration"] = new EnumerateClientDeviceList();
+							modules["Alerts"] = new InitAlerts();
+							foreach (string name in new[] { "Enumeration", "Alerts" })
+							{
+								((IStartupModule)modules[name]).InitializeModule(modules);
+							}
+							_ui = new Control();
+							_ui.CreateControl();
+							IntPtr handle = _ui.Handle;
+							_modules = modules;
+							ready.Set();
+							Application.Run();
+						});
+						loop.IsBackground = true;
+						loop.SetApartmentState(ApartmentState.STA);
+						loop.Start();
+						ready.WaitOne();
 					}
 					return _modules;
 				}
 			}
+		}
+
+		/// <summary>Runs an action on the thread of the modules' message loop.</summary>
+		public void Ui(MethodInvoker action)
+		{
+			Hashtable started = Modules; // the loop runs once the modules are made
+			_ui.Invoke(action);
 		}
 
 		public EnumerateClientDeviceList Enumeration

@@ -133,7 +133,7 @@ namespace Com.HP.App.HPFaxUtilities
                 phoneBook.SpeedDials = sdArray;
 
                 int timeOut = (int)HPTools.Preferences.GetValue("PhoneBookConnectionTimeout");
-                AppUtilities.SetDynamicXMLElements(device, phoneBook, timeOut, ref _lastError);
+                AppUtilities.SetDynamicXMLElements(device, phoneBook, timeOut, out _lastError);
                 if (_lastError != null)
                 {
                     ErrorManager.ShowAndLogError(Int32.Parse(_lastError), device.ModelName);
@@ -158,7 +158,7 @@ namespace Com.HP.App.HPFaxUtilities
                 phoneBook.SpeedDials = sdArray;
 
                 int timeOut = (int)HPTools.Preferences.GetValue("PhoneBookConnectionTimeout");
-                AppUtilities.SetDynamicXMLElements(device, phoneBook, timeOut, ref _lastError);
+                AppUtilities.SetDynamicXMLElements(device, phoneBook, timeOut, out _lastError);
                 if (_lastError != null)
                 {
                     ErrorManager.ShowAndLogError(Int32.Parse(_lastError), device.ModelName);

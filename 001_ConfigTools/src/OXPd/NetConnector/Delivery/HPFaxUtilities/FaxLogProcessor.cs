@@ -143,7 +143,7 @@ namespace Com.HP.App.HPFaxUtilities
 			string status = null;
 			if (xmlObjManager is PlsdmXmlObjectManager)
 			{
-				Phx phx = (Phx)AppUtilities.GetStaticTreeObject(device, -1, ref status);
+				Phx phx = (Phx)AppUtilities.GetStaticTreeObject(device, -1, out status);
 				if (status != null )
 				{
 					xmlObjManager.DeviceConnected += new XmlObjectManager.DeviceConnectedEventHandler(OnDeviceConnected);
@@ -533,7 +533,7 @@ namespace Com.HP.App.HPFaxUtilities
 				FaxLog faxLog = null;
 				try
 				{
-					faxLog = (FaxLog)AppUtilities.GetDynamicObject(device, "FaxLog", -1, ref status);
+					faxLog = (FaxLog)AppUtilities.GetDynamicObject(device, "FaxLog", -1, out status);
 				}
 				catch (Exception e)
 				{
