@@ -64,7 +64,8 @@ namespace Com.HP.App.Alerts
 
 		private void OnLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			Process.Start(_alertInfo.OrderSuppliesURL);
+			// the program names its files with Windows paths
+			Process.Start(_alertInfo.OrderSuppliesURL.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 		}
 	}
 }

@@ -174,7 +174,7 @@ namespace Com.HP.App.HPFaxUtilities
         /// <param name="sm"></param>
         public void CreateStateDeviceTimer(FaxLogProcessor flp, StateManager sm)
         {
-            if (_stateDevTimer != null)
+            if (_stateDevTimer == null)
             {
                 _flp = flp;
                 _sm = sm;

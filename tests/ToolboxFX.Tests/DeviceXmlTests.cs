@@ -43,7 +43,7 @@ namespace ToolboxFX.Tests
 			Assert.Null(manager.CurrentResponseCode);
 
 			FaxLog log = (FaxLog)manager.GetTreeObject(typeof(FaxLog));
-			Assert.Equal(2, log.FaxLogEntry.Length);
+			Assert.Equal(3, log.FaxLogEntry.Length);
 			Assert.Equal("5559876", log.FaxLogEntry[1].FaxNumber);
 			Assert.True(log.FaxLogEntry[1].DisplayJobNumberSpecified);
 			Phx phx = (Phx)manager.GetTreeObject("Phx");

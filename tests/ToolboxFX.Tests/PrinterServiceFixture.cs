@@ -6,6 +6,7 @@ using System.Collections;
 using System.Threading;
 using System.Windows.Forms;
 using Com.HP.App.Alerts;
+using Com.HP.App.HPFaxUtilities;
 using Com.HP.App.HPTools;
 using Com.HP.App.HPToolkit.HPDevice;
 using HPServiceCommunicator;
@@ -32,6 +33,12 @@ namespace ToolboxFX.Tests
 			ConnectsWithoutService = ((Probe)probeDomain.CreateInstanceAndUnwrap(typeof(Probe).Assembly.FullName, typeof(Probe).FullName)).Connects();
 			AppDomain.Unload(probeDomain);
 
+			// the settings of earlier runs would change what the modules do
+			if (Directory.Exists(Settings))
+			{
+				Directory.Delete(Settings, true);
+			}
+
 			Devices = Path.Combine(Path.GetTempPath(), "tbfx-devices-" + Guid.NewGuid().ToString("N"));
 			Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices"), Devices);
 
@@ -46,6 +53,8 @@ namespace ToolboxFX.Tests
 
 			Communicator = ServiceCommunicator.Instance();
 		}
+
+		public static readonly string Settings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Velvito-Calmelix", "ToolboxFX", "Settings");
 
 		private Hashtable _modules;
 		private Control _ui;
@@ -69,7 +78,9 @@ namespace ToolboxFX.Tests
 							Hashtable modules = new Hashtable();
 							modules["Enumeration"] = new EnumerateClientDeviceList();
 							modules["Alerts"] = new InitAlerts();
-							foreach (string name in new[] { "Enumeration", "Alerts" })
+							modules["FaxLogProcessor"] = new FaxLogProcessor();
+							modules["FaxReceiveSettingsModule"] = new FaxReceiveSettingsModule();
+							foreach (string name in new[] { "Enumeration", "Alerts", "FaxLogProcessor", "FaxReceiveSettingsModule" })
 							{
 								((IStartupModule)modules[name]).InitializeModule(modules);
 							}

@@ -160,13 +160,13 @@ namespace Com.HP.App.HPFaxUtilities
             string faxNumber = logEntry.FaxNumber;
             string date = logEntry.TimeDate;
             string completeFilePath = logEntry.FileReference.Remove(logEntry.FileReference.Length - 1, 1);
-            int filenameIndex = completeFilePath.LastIndexOf('\\');
+            int filenameIndex = completeFilePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             System.Text.StringBuilder tempSB = new System.Text.StringBuilder(completeFilePath.Substring(0, filenameIndex));
             string newFilePath;
 
             if( !faxNumber.Trim().Equals(string.Empty) )
             {
-                tempSB.Append('\\').Append(faxNumber.Trim());
+                tempSB.Append(System.IO.Path.DirectorySeparatorChar).Append(faxNumber.Trim());
                 
                 if( !System.IO.Directory.Exists(tempSB.ToString()) )
 				{
@@ -179,22 +179,22 @@ namespace Com.HP.App.HPFaxUtilities
 						DebugOutput.WriteLine("IncomingFaxFactory.MoveDataToNewDirectory() exception creating folder: {0}.",
 							DebugOutput.ErrorsOnly, e1.Message);
 						tempSB = new System.Text.StringBuilder(completeFilePath.Substring(0, filenameIndex));
-						tempSB.Append('\\').Append("OtherFaxes");
+						tempSB.Append(System.IO.Path.DirectorySeparatorChar).Append("OtherFaxes");
 					}
 				}
 
-                tempSB.Append('\\').Append(date).Append('\\');
+                tempSB.Append(System.IO.Path.DirectorySeparatorChar).Append(date).Append(System.IO.Path.DirectorySeparatorChar);
             }
             else
             {
-                tempSB.Append('\\').Append("OtherFaxes");
+                tempSB.Append(System.IO.Path.DirectorySeparatorChar).Append("OtherFaxes");
 
                 if( !System.IO.Directory.Exists(tempSB.ToString()) )
                 {
                     System.IO.Directory.CreateDirectory(tempSB.ToString());
                 }
 
-                tempSB.Append('\\').Append(date).Append('\\');
+                tempSB.Append(System.IO.Path.DirectorySeparatorChar).Append(date).Append(System.IO.Path.DirectorySeparatorChar);
             }
 
             try

@@ -14,6 +14,7 @@ using Com.HP.App.HPAppTools;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
+using ValdeLor = Com.HP.App.HPTools.ValdeLor;
 
 namespace Com.HP.App.HPFaxUtilities
 {

@@ -89,6 +89,7 @@ namespace Com.HP.App.HPFaxUtilities
                         .Append(' ');
                 }
  
+              buf.Append(' ').Append(outputTypes);
               HPTools.ValdeLor.DebugOutput.WriteLine("FaxImageConverter: convert command line = " + buf.ToString(), 4);
 
               return buf.ToString();

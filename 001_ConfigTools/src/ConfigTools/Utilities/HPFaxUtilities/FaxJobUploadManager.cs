@@ -8,6 +8,7 @@ using Com.HP.App.HPToolkit;
 using Com.HP.App.HPToolkit.HPDevice;
 using Com.HP.App.HPAppTools;
 using Com.HP.App.HPTools;
+using ValdeLor = Com.HP.App.HPTools.ValdeLor;
 
 
 namespace Com.HP.App.HPFaxUtilities

@@ -16,6 +16,7 @@ using Com.HP.App.HPTools;
 using Com.HP.App.HPToolkit.HPDevice;
 using Com.HP.App.HPToolkit.HPXML.LEDMObjects;
 using Com.HP.App.HPToolkit.HPXML.LEDMObjects.StaticTree;
+using ValdeLor = Com.HP.App.HPTools.ValdeLor;
 
 
 
@@ -822,7 +823,7 @@ namespace Com.HP.App.HPFaxUtilities
 			{
 				TimerCallback timerDelegate = new TimerCallback(CheckLogData);
 				fls.ScrubberTimer = new System.Threading.Timer(timerDelegate,
-					fls.FaxLogDataScrubber, 0, fls.NumMinutes);
+					fls.FaxLogDataScrubber, 0, fls.NumMinutes * 60 * 1000);
 				fls.ScrubberStarted = true;
 			}
 		}
