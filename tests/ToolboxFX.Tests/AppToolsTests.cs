@@ -108,21 +108,7 @@ namespace ToolboxFX.Tests
 		public void ErrorsAreShownAndLogged()
 		{
 			new Com.HP.App.HPTools.Preferences(AppDomain.CurrentDomain.BaseDirectory);
-			string shown = null;
-			System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer();
-			closer.Interval = 200;
-			closer.Tick += delegate
-			{
-				Form box = Application.OpenForms.OfType<OOVMessageBox>().FirstOrDefault();
-				if (box != null)
-				{
-					shown = box.Text + ": " + box.Controls.Find("_message", false)[0].Text;
-					box.Close();
-				}
-			};
-			closer.Start();
-			ErrorManager.ShowAndLogError(904, "IXVEVO LaserJet Fax 3050");
-			closer.Stop();
+			string shown = PrinterServiceFixture.AnsweringMessageBox(delegate { ErrorManager.ShowAndLogError(904, "IXVEVO LaserJet Fax 3050"); });
 
 			Assert.StartsWith("IXVEVO LaserJet Fax 3050: The printer is not connected.", shown);
 			string last = File.ReadAllLines(ErrorLog.LogFile).Last();
@@ -162,6 +148,9 @@ namespace ToolboxFX.Tests
 			string original = File.ReadAllText(file);
 			try
 			{
+				// changes other tests left are seen first; an unchanged tree then raises nothing
+				Thread.Sleep(2 * StateDevice.PollInterval);
+				raised.Clear();
 				Thread.Sleep(2 * StateDevice.PollInterval);
 				Assert.Empty(raised);
 				string[][] changes =

@@ -44,12 +44,12 @@ namespace ToolboxFX.Tests
 			try
 			{
 				_service.AddPrinter("USB003", "000000000003", "IXVEVO LaserJet Fax 3050 PCL 6");
-				Assert.True(raised.WaitOne(10000));
+				Assert.True(raised.WaitOne(10000), "event 1");
 				Assert.Equal("USB003", port);
 				Assert.NotNull(list["USB003"]);
 
 				_service.Command("remove USB003");
-				Assert.True(raised.WaitOne(10000));
+				Assert.True(raised.WaitOne(10000), "event 2");
 				Assert.Equal("-USB003", port);
 				Assert.Null(list["USB003"]);
 
@@ -60,8 +60,8 @@ namespace ToolboxFX.Tests
 				device.ModelName = null;
 				_service.Command("disconnect USB001");
 				_service.Command("connect USB001");
-				Assert.True(raised.WaitOne(10000));
-				Assert.True(raised.WaitOne(10000));
+				Assert.True(raised.WaitOne(10000), "event 3");
+				Assert.True(raised.WaitOne(10000), "event 4");
 				Assert.Equal("6f1c7e0a-3d2b-4c55-9a0e-000000000001Connected", port);
 				Assert.Equal("IXVEVO LaserJet Fax 3050", device.ModelName);
 			}

@@ -25,6 +25,8 @@ namespace ToolboxFX.Tests
 		public readonly ServiceCommunicator Communicator;
 		private readonly Process _service;
 		private readonly BlockingCollection<string> _output = new BlockingCollection<string>();
+		/// <summary>Every line the stand-in printed.</summary>
+		public readonly System.Collections.Generic.List<string> Log = new System.Collections.Generic.List<string>();
 
 		public PrinterServiceFixture()
 		{
@@ -32,6 +34,8 @@ namespace ToolboxFX.Tests
 			AppDomain probeDomain = AppDomain.CreateDomain("no-service", null, AppDomain.CurrentDomain.SetupInformation);
 			ConnectsWithoutService = ((Probe)probeDomain.CreateInstanceAndUnwrap(typeof(Probe).Assembly.FullName, typeof(Probe).FullName)).Connects();
 			AppDomain.Unload(probeDomain);
+			// the program runs in its own folder
+			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
 
 			// the settings of earlier runs would change what the modules do
 			if (Directory.Exists(Settings))
@@ -47,7 +51,7 @@ namespace ToolboxFX.Tests
 			start.RedirectStandardInput = true;
 			start.RedirectStandardOutput = true;
 			_service = Process.Start(start);
-			_service.OutputDataReceived += (s, e) => { if (e.Data != null) _output.Add(e.Data); };
+			_service.OutputDataReceived += (s, e) => { if (e.Data != null) { _output.Add(e.Data); lock (Log) Log.Add(e.Data); } };
 			_service.BeginOutputReadLine();
 			Expect("ready");
 
@@ -114,14 +118,69 @@ namespace ToolboxFX.Tests
 		}
 
 		/// <summary>Adds a copy of the sample printer under another port, GUID and driver.</summary>
-		public string AddPrinter(string port, string guidEnd, string driver)
+		public string AddPrinter(string port, string guidEnd, string driver, bool connected = true)
 		{
 			string folder = Path.Combine(Devices, "..", Path.GetFileName(Devices) + "-" + port);
 			Copy(Path.Combine(Devices, "FaxPrinter"), folder);
 			File.WriteAllText(Path.Combine(folder, "printer.xml"), File.ReadAllText(Path.Combine(folder, "printer.xml"))
-				.Replace("USB001", port).Replace("000000000001", guidEnd).Replace("IXVEVO LaserJet Fax 3050 PCL 6", driver));
+				.Replace("USB001", port).Replace("000000000001", guidEnd).Replace("IXVEVO LaserJet Fax 3050 PCL 6", driver)
+				.Replace("<Connected>true</Connected>", "<Connected>" + (connected ? "true" : "false") + "</Connected>"));
 			Command("add " + folder);
 			return folder;
+		}
+
+		/// <summary>Changes a file of the sample printer, the way its firmware would.</summary>
+		public void Edit(string path, string from, string to)
+		{
+			string file = Path.Combine(Devices, "FaxPrinter", path);
+			File.WriteAllText(file, File.ReadAllText(file).Replace(from, to));
+		}
+
+		/// <summary>The first open window of a type that passes a test, looked for on the message loop's thread.</summary>
+		public T OpenForm<T>(Func<T, bool> test) where T : Form
+		{
+			T found = null;
+			Ui(delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (found == null && form is T && test((T)form)) found = (T)form;
+				}
+			});
+			return found;
+		}
+
+		/// <summary>
+		/// Runs an action that shows an OOVMessageBox on this thread, answers the box once it is up,
+		/// and returns its title and message.
+		/// </summary>
+		public static string AnsweringMessageBox(MethodInvoker action)
+		{
+			string shown = null;
+			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+			answer.Interval = 200;
+			answer.Tick += delegate
+			{
+				foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+				{
+					if (form is Com.HP.App.HPAppTools.OOVMessageBox && form.Visible && shown == null)
+					{
+						shown = form.Text + ": " + form.Controls.Find("_message", false)[0].Text;
+						form.DialogResult = DialogResult.OK;
+					}
+				}
+			};
+			answer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				answer.Stop();
+				answer.Dispose();
+			}
+			return shown;
 		}
 
 		public static void Copy(string from, string to)

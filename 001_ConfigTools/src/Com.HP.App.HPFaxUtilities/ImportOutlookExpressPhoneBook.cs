@@ -349,6 +349,12 @@ namespace Com.HP.App.HPFaxUtilities
                             foundToken = true;
                         }
                     }
+                    // Inside quotes, keep everything (the quotes are removed below)
+                    else
+                    {
+                        token.Append(currentChar);
+                        i++;
+                    }
                 }
             }
             catch( Exception e )
