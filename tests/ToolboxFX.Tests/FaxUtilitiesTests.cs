@@ -138,7 +138,11 @@ namespace ToolboxFX.Tests
 				Assert.Equal("5559876", ((FaxLogEntry)log["1796903600"]).FaxNumber);
 				Assert.Equal("5559876", logs.GetFaxLogEntry("USB001", "2").FaxNumber);
 				Assert.True(logs.SetFaxLogEntryAsRead(device, "2").FaxReadFlag);
-				Assert.True(File.Exists(Path.Combine(PrinterServiceFixture.Settings, "USB001_FaxLog.bin")));
+				using (Stream stored = File.OpenRead(Path.Combine(PrinterServiceFixture.Settings, "USB001_FaxLog.bin")))
+				{
+					Hashtable storedLog = (Hashtable)new System.Runtime.Serialization.Formatters.Soap.SoapFormatter().Deserialize(stored);
+					Assert.True(((FaxLogEntry)storedLog["1796903600"]).FaxReadFlag);
+				}
 				logs.UpdateFileReference("USB001", "/faxes/2/", "2");
 				Assert.Equal("/faxes/2/", logs.GetFaxLogEntry("USB001", "2").FileReference);
 				Assert.True(logs.DisplayJobNumber());
@@ -247,8 +251,7 @@ namespace ToolboxFX.Tests
 				_service.Edit("DevMgmt/FaxNotifications.xml", "<FaxReceiveFunction>Print<", "<FaxReceiveFunction>Upload<");
 				Thread.Sleep(2 * StateDevice.PollInterval);
 				_service.Edit("DevMgmt/FaxNotifications.xml", "<FaxReceiveFunction>Upload<", "<FaxReceiveFunction>Print<");
-				Assert.True(SpinWait.SpinUntil(() => !LogProcessor.IsFaxLogPollingTurnedOn("USB001"), 10000));
-				Assert.False(Persisted.ReceiveToPC);
+				Assert.True(SpinWait.SpinUntil(() => !LogProcessor.IsFaxLogPollingTurnedOn("USB001") && !Persisted.ReceiveToPC, 10000));
 			}
 			finally
 			{

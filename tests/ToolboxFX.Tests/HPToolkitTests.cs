@@ -37,7 +37,8 @@ namespace ToolboxFX.Tests
 			string port = null;
 			DeviceEnumAddEventHandler onAdd = (s, e) => { port = e.PortName; raised.Set(); };
 			DeviceEnumRemoveEventHandler onRemove = (s, e) => { port = "-" + e.PortName; raised.Set(); };
-			DeviceConnectionStateEventHandler onState = (guid, state) => { port = guid + state; raised.Set(); };
+			System.Collections.Generic.List<string> states = new System.Collections.Generic.List<string>();
+			DeviceConnectionStateEventHandler onState = (guid, state) => { lock (states) states.Add(guid + state); };
 			list.ClientEnumerationAdditionEvent += onAdd;
 			list.ClientEnumerationRemoveEvent += onRemove;
 			list.DeviceConnectionStateEvent += onState;
@@ -59,10 +60,10 @@ namespace ToolboxFX.Tests
 
 				device.ModelName = null;
 				_service.Command("disconnect USB001");
+				Assert.True(SpinWait.SpinUntil(() => { lock (states) return states.Count == 1; }, 10000));
 				_service.Command("connect USB001");
-				Assert.True(raised.WaitOne(10000), "event 3");
-				Assert.True(raised.WaitOne(10000), "event 4");
-				Assert.Equal("6f1c7e0a-3d2b-4c55-9a0e-000000000001Connected", port);
+				Assert.True(SpinWait.SpinUntil(() => { lock (states) return states.Count == 2; }, 10000));
+				Assert.Equal(new[] { "6f1c7e0a-3d2b-4c55-9a0e-000000000001Disconnected", "6f1c7e0a-3d2b-4c55-9a0e-000000000001Connected" }, states);
 				Assert.Equal("IXVEVO LaserJet Fax 3050", device.ModelName);
 			}
 			finally

@@ -5,8 +5,6 @@ using System.IO;
 using System.Collections;
 using System.Threading;
 using System.Windows.Forms;
-using Com.HP.App.Alerts;
-using Com.HP.App.HPFaxUtilities;
 using Com.HP.App.HPTools;
 using Com.HP.App.HPToolkit.HPDevice;
 using HPServiceCommunicator;
@@ -30,12 +28,13 @@ namespace ToolboxFX.Tests
 
 		public PrinterServiceFixture()
 		{
+			// service call-backs and device events queue on the thread pool while other pool threads wait on device calls
+			ThreadPool.SetMinThreads(16, 16);
+
 			// a failed connection cannot be retried in the same domain (its call-back URI stays registered)
 			AppDomain probeDomain = AppDomain.CreateDomain("no-service", null, AppDomain.CurrentDomain.SetupInformation);
 			ConnectsWithoutService = ((Probe)probeDomain.CreateInstanceAndUnwrap(typeof(Probe).Assembly.FullName, typeof(Probe).FullName)).Connects();
 			AppDomain.Unload(probeDomain);
-			// the program runs in its own folder
-			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
 
 			// the settings of earlier runs would change what the modules do
 			if (Directory.Exists(Settings))
@@ -64,8 +63,8 @@ namespace ToolboxFX.Tests
 		private Control _ui;
 
 		/// <summary>
-		/// The startup modules, created and initialized as the program does it, on a thread that then
-		/// runs the WinForms message loop (made on first use).
+		/// The startup modules, started by the program's own start on a thread that then runs the
+		/// WinForms message loop, as the program's main thread does (made on first use).
 		/// </summary>
 		public Hashtable Modules
 		{
@@ -78,16 +77,7 @@ namespace ToolboxFX.Tests
 						ManualResetEvent ready = new ManualResetEvent(false);
 						Thread loop = new Thread(delegate()
 						{
-							new Preferences(AppDomain.CurrentDomain.BaseDirectory);
-							Hashtable modules = new Hashtable();
-							modules["Enumeration"] = new EnumerateClientDeviceList();
-							modules["Alerts"] = new InitAlerts();
-							modules["FaxLogProcessor"] = new FaxLogProcessor();
-							modules["FaxReceiveSettingsModule"] = new FaxReceiveSettingsModule();
-							foreach (string name in new[] { "Enumeration", "Alerts", "FaxLogProcessor", "FaxReceiveSettingsModule" })
-							{
-								((IStartupModule)modules[name]).InitializeModule(modules);
-							}
+							Hashtable modules = Com.HP.App.ToolboxFX.Program.StartModules(AppDomain.CurrentDomain.BaseDirectory);
 							_ui = new Control();
 							_ui.CreateControl();
 							IntPtr handle = _ui.Handle;
@@ -163,7 +153,7 @@ namespace ToolboxFX.Tests
 			{
 				foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
 				{
-					if (form is Com.HP.App.HPAppTools.OOVMessageBox && form.Visible && shown == null)
+					if (form is Com.HP.App.HPAppTools.OOVMessageBox && form.Visible)
 					{
 						shown = form.Text + ": " + form.Controls.Find("_message", false)[0].Text;
 						form.DialogResult = DialogResult.OK;

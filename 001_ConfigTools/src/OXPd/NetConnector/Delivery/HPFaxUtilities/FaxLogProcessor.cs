@@ -700,7 +700,8 @@ namespace Com.HP.App.HPFaxUtilities
 				strmFaxLog =
 					new FileStream(sbFaxLogPersistFile.ToString(), 
 						FileMode.Create, FileAccess.Write, FileShare.None);
-				formatter.Serialize(strmFaxLog, localFaxLog);
+				// Mono cannot serialize a synchronized Hashtable: store a plain copy of it
+				formatter.Serialize(strmFaxLog, new Hashtable(localFaxLog));
 			}
 			catch (SerializationException se)
 			{
