@@ -25,58 +25,48 @@ namespace ToolboxFX.Tests
 			_service = service;
 		}
 
-		private ClientDevice Device
-		{
-			get { return _service.Enumeration["USB001"]; }
-		}
-
-		private string DeviceFile(string path)
-		{
-			return Path.Combine(_service.Devices, "FaxPrinter", path);
-		}
-
 		[Fact]
 		public void DeviceUtilitiesReachThePrinter()
 		{
-			ClientDevice device = Device;
+			ClientDevice device = _service.Device;
 			string error;
 			Phx phx = (Phx)AppUtilities.GetStaticTreeObject(device, AppUtilities.DefaultTimeout, out error);
 			Assert.True(phx.FaxFunctionality);
 			Assert.Null(error);
 			Assert.Null(AppUtilities.GetDynamicObject(device, "FaxUploadList", -1, out error) == null ? "missing" : null);
 
-			string tasksFile = File.ReadAllText(DeviceFile("DevMgmt/FaxTasks.xml"));
+			string tasksFile = File.ReadAllText(_service.DeviceFile("DevMgmt/FaxTasks.xml"));
 			try
 			{
 				FaxTasks tasks = (FaxTasks)AppUtilities.GetDynamicObject(device, "FaxTasks", -1, out error);
 				tasks.FaxMasterHostID = "PC_USB001";
 				AppUtilities.SetDynamicXMLElements(device, tasks, -1, out error);
 				Assert.Null(error);
-				Assert.Contains("PC_USB001", File.ReadAllText(DeviceFile("DevMgmt/FaxTasks.xml")));
+				Assert.Contains("PC_USB001", File.ReadAllText(_service.DeviceFile("DevMgmt/FaxTasks.xml")));
 
-				File.Delete(DeviceFile("DevMgmt/FaxTasks.xml"));
+				File.Delete(_service.DeviceFile("DevMgmt/FaxTasks.xml"));
 				Assert.Null(AppUtilities.GetDynamicObject(device, "FaxTasks", -1, out error));
 				Assert.Equal("404", error);
 			}
 			finally
 			{
-				File.WriteAllText(DeviceFile("DevMgmt/FaxTasks.xml"), tasksFile);
+				File.WriteAllText(_service.DeviceFile("DevMgmt/FaxTasks.xml"), tasksFile);
 			}
 
 			string refError = null;
 			Assert.True(AppUtilities.SetDynamicXMLElements(device, "/hp/device/set_phonebook.xml", "<Entry/>", -1, ref refError));
-			Assert.Equal("<Entry/>", File.ReadAllText(DeviceFile("hp/device/set_phonebook.xml")));
+			Assert.Equal("<Entry/>", File.ReadAllText(_service.DeviceFile("hp/device/set_phonebook.xml")));
 
 			NameValueCollection pairs = new NameValueCollection();
 			pairs["FaxUpload"] = "PML_FAX_UPLOAD_STATE_ACTIVE";
 			pairs["Name"] = "a b&c";
 			Assert.True(AppUtilities.SetDynamicElements(device, pairs, -1, out error));
-			Assert.Equal("FaxUpload=PML_FAX_UPLOAD_STATE_ACTIVE&Name=a%20b%26c", File.ReadAllText(DeviceFile("hp/device/set_config.html")));
+			Assert.Equal("FaxUpload=PML_FAX_UPLOAD_STATE_ACTIVE&Name=a%20b%26c", File.ReadAllText(_service.DeviceFile("hp/device/set_config.html")));
 			Assert.True(AppUtilities.SetDynamicElements(device, pairs, "/hp/device/other.html", -1, ref refError));
-			Assert.True(File.Exists(DeviceFile("hp/device/other.html")));
+			Assert.True(File.Exists(_service.DeviceFile("hp/device/other.html")));
 
-			Directory.CreateDirectory(DeviceFile("RFA/RCV_FAX/7"));
-			File.WriteAllBytes(DeviceFile("RFA/RCV_FAX/7/1"), new byte[] { 1, 2, 3 });
+			Directory.CreateDirectory(_service.DeviceFile("RFA/RCV_FAX/7"));
+			File.WriteAllBytes(_service.DeviceFile("RFA/RCV_FAX/7/1"), new byte[] { 1, 2, 3 });
 			Assert.Equal(new byte[] { 1, 2, 3 }, AppUtilities.GetRawDataFromUrl(device, "/RFA/RCV_FAX/7/1", -1, out error));
 			Assert.Null(AppUtilities.GetRawDataFromUrl(device, "/RFA/RCV_FAX/7/9", -1, out error));
 			Assert.Equal("404", error);
@@ -101,7 +91,7 @@ namespace ToolboxFX.Tests
 		[Fact]
 		public void DeviceStringsComeFromItsViewProcessor()
 		{
-			Assert.Equal("Fax received", ((ViewProcessor)Device["ViewProcessor"]).StringFactory.GetString("res_FaxReceived"));
+			Assert.Equal("Fax received", ((ViewProcessor)_service.Device["ViewProcessor"]).StringFactory.GetString("res_FaxReceived"));
 		}
 
 		[Fact]
@@ -144,7 +134,7 @@ namespace ToolboxFX.Tests
 				state.FaxMasterHostChangedEvent += host;
 				state.PollingSwitchEvent += polling;
 			});
-			string file = DeviceFile("DevMgmt/FaxNotifications.xml");
+			string file = _service.DeviceFile("DevMgmt/FaxNotifications.xml");
 			string original = File.ReadAllText(file);
 			try
 			{
@@ -198,7 +188,7 @@ namespace ToolboxFX.Tests
 			info.OrderSuppliesURLText = "View fax";
 			info.FriendlyName = "Office fax";
 			Image icon = Image.FromStream(typeof(AlertInfo).Assembly.GetManifestResourceStream("Alerts.resources.images.msgnotific.bmp"));
-			using (PopupNotification popup = new PopupNotification(info, null, icon, Device))
+			using (PopupNotification popup = new PopupNotification(info, null, icon, _service.Device))
 			{
 				popup.Show();
 				Assert.Equal("Office fax", popup.Text);
@@ -218,7 +208,7 @@ namespace ToolboxFX.Tests
 			File.WriteAllText(Path.Combine(dir, "faxPage1"), "P1\n2 2\n1 0\n0 1\n");
 			File.WriteAllText(Path.Combine(dir, "faxPage2"), "P1\n2 2\n0 1\n1 0\n");
 
-			new ScanToTools().NotifyScanAppTask(Device, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scanapp"),
+			new ScanToTools().NotifyScanAppTask(_service.Device, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scanapp"),
 				"/Task 8 /InFile \"faxPage\" /Dir \"" + dir + "\" /NumInFiles 2 /OutFile \"faxPage.pdf\" /MfpDtf 1 /OutType PDF /OutType2 TIFF ");
 
 			Assert.StartsWith("%PDF", File.ReadAllText(Path.Combine(dir, "faxPage.pdf")));

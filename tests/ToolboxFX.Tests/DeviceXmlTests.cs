@@ -26,11 +26,6 @@ namespace ToolboxFX.Tests
 			get { return (XmlObjectManager)_service.Enumeration["USB001"]["XmlObjectManager"]; }
 		}
 
-		private string DeviceFile(string path)
-		{
-			return Path.Combine(_service.Devices, "FaxPrinter", path);
-		}
-
 		[Fact]
 		public void DeviceTreesAreReadTyped()
 		{
@@ -60,7 +55,7 @@ namespace ToolboxFX.Tests
 		public void DeviceTreesAreWrittenAndRemoved()
 		{
 			XmlObjectManager manager = Manager;
-			string original = File.ReadAllText(DeviceFile("DevMgmt/FaxPhoneBook.xml"));
+			string original = File.ReadAllText(_service.DeviceFile("DevMgmt/FaxPhoneBook.xml"));
 			try
 			{
 				FaxTasks tasks = (FaxTasks)manager.GetNewSettableLedmObject(typeof(FaxTasks));
@@ -72,7 +67,7 @@ namespace ToolboxFX.Tests
 				Assert.Equal("HOST_USB001", ((FaxTasks)manager.GetTreeObject("FaxTasks")).FaxMasterHostID);
 
 				manager.SetLedmObject("FaxPhoneBook", null, XmlObjectManager.SetType.Remove);
-				Assert.False(File.Exists(DeviceFile("DevMgmt/FaxPhoneBook.xml")));
+				Assert.False(File.Exists(_service.DeviceFile("DevMgmt/FaxPhoneBook.xml")));
 				Assert.Null(manager.GetTreeObject("FaxPhoneBook"));
 				Assert.Equal("404", manager.CurrentResponseCode);
 
@@ -87,8 +82,8 @@ namespace ToolboxFX.Tests
 			}
 			finally
 			{
-				File.WriteAllText(DeviceFile("DevMgmt/FaxPhoneBook.xml"), original);
-				File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices", "FaxPrinter", "DevMgmt", "FaxTasks.xml"), DeviceFile("DevMgmt/FaxTasks.xml"), true);
+				File.WriteAllText(_service.DeviceFile("DevMgmt/FaxPhoneBook.xml"), original);
+				File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices", "FaxPrinter", "DevMgmt", "FaxTasks.xml"), _service.DeviceFile("DevMgmt/FaxTasks.xml"), true);
 			}
 		}
 

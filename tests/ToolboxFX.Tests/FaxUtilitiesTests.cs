@@ -24,11 +24,6 @@ namespace ToolboxFX.Tests
 			_service = service;
 		}
 
-		private ClientDevice Device
-		{
-			get { return _service.Enumeration["USB001"]; }
-		}
-
 		private FaxLogProcessor LogProcessor
 		{
 			get { return (FaxLogProcessor)_service.Modules["FaxLogProcessor"]; }
@@ -94,8 +89,8 @@ namespace ToolboxFX.Tests
 		[Fact]
 		public void PhoneBookIsRestoredEntriesThenGroups()
 		{
-			ClientDevice device = Device;
-			string original = File.ReadAllText(Path.Combine(_service.Devices, "FaxPrinter", "DevMgmt", "FaxPhoneBook.xml"));
+			ClientDevice device = _service.Device;
+			string original = File.ReadAllText(_service.DeviceFile("DevMgmt/FaxPhoneBook.xml"));
 			string book = "<FaxPhoneBook xmlns=\"" + Namespaces.Pls + "\"><SpeedDials>" +
 				"<SpeedDialEntry><SpeedDialNumber>1</SpeedDialNumber><Name>Office</Name><FaxNumber>5550101</FaxNumber><Group>false</Group></SpeedDialEntry>" +
 				"<SpeedDialEntry><SpeedDialNumber>2</SpeedDialNumber><Name>Team</Name><FaxNumber>1,3</FaxNumber><Group>true</Group></SpeedDialEntry>" +
@@ -105,7 +100,7 @@ namespace ToolboxFX.Tests
 			{
 				Assert.Null(new FaxPhoneBookSetter().SetElements(device, book));
 				Assert.Equal(puts + 2, PhoneBookPuts());
-				Assert.Contains("<Name>Team</Name>", File.ReadAllText(Path.Combine(_service.Devices, "FaxPrinter", "DevMgmt", "FaxPhoneBook.xml")));
+				Assert.Contains("<Name>Team</Name>", File.ReadAllText(_service.DeviceFile("DevMgmt/FaxPhoneBook.xml")));
 
 				// a printer error is shown, logged and returned
 				XmlObjectManager manager = (XmlObjectManager)device["XmlObjectManager"];
@@ -121,17 +116,17 @@ namespace ToolboxFX.Tests
 			{
 				_service.Command("connect USB001");
 				SpinWait.SpinUntil(() => ((XmlObjectManager)device["XmlObjectManager"]).IsDeviceConnected, 10000);
-				File.WriteAllText(Path.Combine(_service.Devices, "FaxPrinter", "DevMgmt", "FaxPhoneBook.xml"), original);
+				File.WriteAllText(_service.DeviceFile("DevMgmt/FaxPhoneBook.xml"), original);
 			}
 		}
 
 		[Fact]
 		public void FaxLogIsMergedWithTheStoredLogAndFollowsThePrinter()
 		{
-			ClientDevice device = Device;
+			ClientDevice device = _service.Device;
 			FaxLogProcessor logs = LogProcessor;
 			Assert.NotNull(PersistenceManager.GetObject("USB001", "FaxLogSettings"));
-			string original = File.ReadAllText(Path.Combine(_service.Devices, "FaxPrinter", "DevMgmt", "FaxLog.xml"));
+			string original = File.ReadAllText(_service.DeviceFile("DevMgmt/FaxLog.xml"));
 			try
 			{
 				Hashtable log = logs.GetFaxLog(device, true);
@@ -169,7 +164,7 @@ namespace ToolboxFX.Tests
 			finally
 			{
 				_service.Ui(delegate { logs.SetFaxLogPollingState(device, false); });
-				File.WriteAllText(Path.Combine(_service.Devices, "FaxPrinter", "DevMgmt", "FaxLog.xml"), original);
+				File.WriteAllText(_service.DeviceFile("DevMgmt/FaxLog.xml"), original);
 				_service.Edit("DevMgmt/FaxNotifications.xml", "<FaxLogChangeIndicator>1<", "<FaxLogChangeIndicator>0<");
 			}
 		}
@@ -196,7 +191,7 @@ namespace ToolboxFX.Tests
 
 		private FaxReceiveSettings Settings(bool receiveToPC, bool printedMessage)
 		{
-			FaxReceiveSettings frs = new FaxReceiveSettings(Device);
+			FaxReceiveSettings frs = new FaxReceiveSettings(_service.Device);
 			frs.ReceiveToPC = receiveToPC;
 			frs.MasterHostID = receiveToPC ? AppUtilities.ComputerName + "_USB001" : null;
 			frs.DisplayMsgWhenFaxUploaded = receiveToPC;
@@ -208,7 +203,7 @@ namespace ToolboxFX.Tests
 		private string Change(FaxReceiveSettings frs)
 		{
 			string error = null;
-			_service.Ui(delegate { ReceiveSettings.ChangeFaxSettings(Device, frs, out error); });
+			_service.Ui(delegate { ReceiveSettings.ChangeFaxSettings(_service.Device, frs, out error); });
 			return error;
 		}
 
@@ -221,12 +216,12 @@ namespace ToolboxFX.Tests
 		public void FaxReceiveSettingsAreWrittenAndFollowThePrinter()
 		{
 			string error;
-			Assert.False(ReceiveSettings.GetFaxSettings(Device, out error).ReceiveToPC);
+			Assert.False(ReceiveSettings.GetFaxSettings(_service.Device, out error).ReceiveToPC);
 			Assert.Null(error);
 			try
 			{
 				Assert.Null(Change(Settings(true, true)));
-				Assert.Contains("<ReceiveToPC>true</ReceiveToPC>", File.ReadAllText(Path.Combine(_service.Devices, "FaxPrinter", "DevMgmt", "FaxTasks.xml")));
+				Assert.Contains("<ReceiveToPC>true</ReceiveToPC>", File.ReadAllText(_service.DeviceFile("DevMgmt/FaxTasks.xml")));
 				Assert.True(Persisted.ReceiveToPC);
 
 				// a fax printed at the printer shows its popup
@@ -238,7 +233,7 @@ namespace ToolboxFX.Tests
 				// another master host turns this one's fax receiving off
 				_service.Edit("DevMgmt/FaxNotifications.xml", "<FaxMasterHostID><", "<FaxMasterHostID>OTHER_USB001<");
 				Assert.True(SpinWait.SpinUntil(() => !Persisted.ReceiveToPC, 10000));
-				Assert.Contains("<ReceiveToPC>false</ReceiveToPC>", File.ReadAllText(Path.Combine(_service.Devices, "FaxPrinter", "DevMgmt", "FaxTasks.xml")));
+				Assert.Contains("<ReceiveToPC>false</ReceiveToPC>", File.ReadAllText(_service.DeviceFile("DevMgmt/FaxTasks.xml")));
 
 				// so does fax forwarding turned on at the printer
 				Change(Settings(true, false));
@@ -257,7 +252,7 @@ namespace ToolboxFX.Tests
 			{
 				Change(Settings(false, false));
 				File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices", "FaxPrinter", "DevMgmt", "FaxNotifications.xml"),
-					Path.Combine(_service.Devices, "FaxPrinter", "DevMgmt", "FaxNotifications.xml"), true);
+					_service.DeviceFile("DevMgmt/FaxNotifications.xml"), true);
 			}
 		}
 
@@ -298,7 +293,7 @@ namespace ToolboxFX.Tests
 				Assert.StartsWith("%PDF", File.ReadAllText(Path.Combine(folder, "faxPage.pdf")));
 				Assert.True(File.Exists(Path.Combine(folder, "faxPage.tif")));
 				Assert.True(File.Exists(Path.Combine(folder, "faxPage2")));
-				Assert.Equal("FaxUploaded=H3&PageUploaded=2", File.ReadAllText(Path.Combine(_service.Devices, "FaxPrinter", "hp", "device", "set_config.html")));
+				Assert.Equal("FaxUploaded=H3&PageUploaded=2", File.ReadAllText(_service.DeviceFile("hp/device/set_config.html")));
 			}
 			finally
 			{

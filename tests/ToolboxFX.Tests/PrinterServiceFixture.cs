@@ -119,10 +119,22 @@ namespace ToolboxFX.Tests
 			return folder;
 		}
 
+		/// <summary>The sample printer, as the program's device list holds it.</summary>
+		public ClientDevice Device
+		{
+			get { return Enumeration["USB001"]; }
+		}
+
+		/// <summary>A file of the sample printer in the stand-in's devices folder.</summary>
+		public string DeviceFile(string path)
+		{
+			return Path.Combine(Devices, "FaxPrinter", path);
+		}
+
 		/// <summary>Changes a file of the sample printer, the way its firmware would.</summary>
 		public void Edit(string path, string from, string to)
 		{
-			string file = Path.Combine(Devices, "FaxPrinter", path);
+			string file = DeviceFile(path);
 			File.WriteAllText(file, File.ReadAllText(file).Replace(from, to));
 		}
 
