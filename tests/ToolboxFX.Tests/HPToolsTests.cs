@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Security.AccessControl;
 using System.Windows.Forms;
 using Com.HP.App.HPTools;
@@ -59,6 +60,24 @@ namespace ToolboxFX.Tests
 			DebugWin win = Application.OpenForms.OfType<DebugWin>().Last();
 			RichTextBox text = win.Controls.Find("_debugEditControl", true).OfType<RichTextBox>().Single();
 			Assert.Contains("shown line", text.Text);
+
+			// Save asks for a file and writes the lines to it
+			string saved = Path.Combine(Path.GetTempPath(), "tbfx-" + Guid.NewGuid().ToString("N") + ".rtf");
+			Timer answer = new Timer();
+			answer.Interval = 300;
+			answer.Tick += delegate
+			{
+				foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Save As").ToArray())
+				{
+					answer.Stop();
+					Controls<ComboBox>(dialog).First(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = saved;
+					Controls<Button>(dialog).First(b => b.Text == "Save").PerformClick();
+				}
+			};
+			answer.Start();
+			typeof(DebugWin).GetMethod("_saveButton_MouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(win, new object[] { null, null });
+			Assert.Contains("shown line", File.ReadAllText(saved));
+
 			win.Clear();
 			Assert.Equal("", text.Text);
 			win.Close();
@@ -79,6 +98,15 @@ namespace ToolboxFX.Tests
 			}
 			Assert.True(File.Exists(store));
 			Assert.True(new FileInfo(store).Length >= 1000000);
+		}
+
+		static System.Collections.Generic.IEnumerable<T> Controls<T>(Control parent) where T : Control
+		{
+			foreach (Control child in parent.Controls)
+			{
+				if (child is T) yield return (T)child;
+				foreach (T grandChild in Controls<T>(child)) yield return grandChild;
+			}
 		}
 
 		[Fact]
