@@ -23,13 +23,7 @@ namespace Com.HP.App.HPFaxUtilities
             try
             {
                 sr = new StreamReader(pbFileName);
-                _fieldNames = SplitRecord(ReadNextRecord(sr));
-                string record = ReadNextRecord(sr);
-                while (!record.Equals(string.Empty))
-                {
-                    SetPhoneBookEntries(record);
-                    record = ReadNextRecord(sr);
-                }
+                ReadRecords(sr);
                 if (!EntrySet)
                 {
                     throw new ImportPhoneBookFormatException("NoEntrySet");
@@ -49,6 +43,20 @@ namespace Com.HP.App.HPFaxUtilities
             }
 
             return retVal;
+        }
+
+        /// <summary>
+        /// Reads the field names, then hands on each record.
+        /// </summary>
+        protected virtual void ReadRecords(StreamReader sr)
+        {
+            _fieldNames = SplitRecord(ReadNextRecord(sr));
+            string record = ReadNextRecord(sr);
+            while (!record.Equals(string.Empty))
+            {
+                SetPhoneBookEntries(record);
+                record = ReadNextRecord(sr);
+            }
         }
 
         protected override void SetPhoneBookEntries(string record)

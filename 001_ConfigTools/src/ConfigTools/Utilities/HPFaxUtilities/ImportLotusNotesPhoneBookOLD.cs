@@ -12,38 +12,17 @@ namespace Com.HP.App.HPFaxUtilities
     {
         private NameValueCollection _fields = new NameValueCollection();
 
-        public override bool ParsePhoneBook(string pbFileName)
+        /// <summary>
+        /// Hands on each line, then ends the last contact.
+        /// </summary>
+        protected override void ReadRecords(StreamReader sr)
         {
-            StreamReader sr = null;
-            bool retVal = true;
-            try
+            string line;
+            while ((line = sr.ReadLine()) != null)
             {
-                sr = new StreamReader(pbFileName);
-                string line;
-                while ((line = sr.ReadLine()) != null)
-                {
-                    SetPhoneBookEntries(line);
-                }
-                SetPhoneBookEntries("\f");
-                if (!EntrySet)
-                {
-                    throw new ImportPhoneBookFormatException("NoEntrySet");
-                }
+                SetPhoneBookEntries(line);
             }
-            catch (Exception e)
-            {
-                SetLastException(e);
-                retVal = false;
-            }
-            finally
-            {
-                if (sr != null)
-                {
-                    sr.Close();
-                }
-            }
-
-            return retVal;
+            SetPhoneBookEntries("\f");
         }
 
         /// <summary>
