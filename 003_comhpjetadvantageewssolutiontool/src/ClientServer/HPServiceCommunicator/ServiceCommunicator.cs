@@ -160,7 +160,7 @@ namespace HPServiceCommunicator
                     if (_SC.Status.Equals(ServiceControllerStatus.Stopped))
                     { 
                         _SC.Start();
-                        _SC.WaitForStatus(ServiceControllerStatus.Running);
+                        _SC.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
                         
                         // Wait an additional second to allow the service to initialize
                         Thread.Sleep(1000);
@@ -179,6 +179,11 @@ namespace HPServiceCommunicator
                 catch (InvalidOperationException ex)
                 {
                     String sError = ex.Message;
+                    Started = false;
+                }
+                catch (System.ServiceProcess.TimeoutException)
+                {
+                    // The service did not reach the running state in time
                     Started = false;
                 }
                 catch (NotImplementedException)
