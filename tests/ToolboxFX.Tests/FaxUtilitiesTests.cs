@@ -260,6 +260,7 @@ namespace ToolboxFX.Tests
 		public void PrinterThatConnectsLaterIsProcessedThen()
 		{
 			string folder = _service.AddPrinter("USB006", "000000000006", "IXVEVO LaserJet Fax 3050 PCL 6", false);
+			bool removed = false;
 			try
 			{
 				Assert.True(SpinWait.SpinUntil(() => _service.Enumeration["USB006"] != null, 10000));
@@ -267,10 +268,30 @@ namespace ToolboxFX.Tests
 				Assert.False(ReceiveSettings.Contains("USB006"));
 				_service.Command("connect USB006");
 				Assert.True(SpinWait.SpinUntil(() => ReceiveSettings.Contains("USB006"), 10000));
+
+				// a removed printer's scrubber stops with it
+				Assert.True(SpinWait.SpinUntil(() => LogProcessor.Contains("USB006"), 10000));
+				FaxLogSettings fls = (FaxLogSettings)LogProcessor["USB006"];
+				LogProcessor.SetScrubberLimits("USB006", 30, 0);
+				Assert.True(fls.ScrubberStarted);
+				_service.Command("remove USB006");
+				removed = true;
+				Assert.True(SpinWait.SpinUntil(() => !LogProcessor.Contains("USB006"), 10000));
+				Assert.False(fls.ScrubberStarted);
 			}
 			finally
 			{
-				_service.Command("remove USB006");
+				if (!removed) _service.Command("remove USB006");
+			}
+		}
+
+		private class Convertor : FaxImageConvertor
+		{
+			public Convertor() : base("faxes") { }
+
+			public string CommandLine(bool useMfpDtf)
+			{
+				return ConstructFileConvertCmdLine("faxes", "faxPage", new Hashtable { { "pdf", "PDF" } }, 1, useMfpDtf);
 			}
 		}
 
@@ -294,6 +315,17 @@ namespace ToolboxFX.Tests
 				Assert.True(File.Exists(Path.Combine(folder, "faxPage.tif")));
 				Assert.True(File.Exists(Path.Combine(folder, "faxPage2")));
 				Assert.Equal("FaxUploaded=H3&PageUploaded=2", File.ReadAllText(_service.DeviceFile("hp/device/set_config.html")));
+
+				// a page that could not be retrieved is not confirmed, so the printer keeps it
+				FaxDocument partial = new FaxDocument(new FaxJobIdentifier("H3", 3, 1, 3, true), _service.Device);
+				partial.RetrieveFaxPagesFromDevice();
+				Assert.Equal(2, partial.FaxPages.Count);
+				Assert.NotNull(partial.LastError);
+				Assert.Equal("FaxUploaded=H3&PageUploaded=2", File.ReadAllText(_service.DeviceFile("hp/device/set_config.html")));
+
+				// the pages are said to be MFP-DTF only when they are
+				Assert.Contains(" /MfpDtf 1", new Convertor().CommandLine(true));
+				Assert.DoesNotContain("/MfpDtf", new Convertor().CommandLine(false));
 			}
 			finally
 			{

@@ -93,6 +93,8 @@ namespace Com.HP.App.HPFaxUtilities
                     
                     HPTools.ValdeLor.DebugOutput.WriteLine(logMessage, 2);
                     LastError = message;
+                    // the device keeps a page that was not retrieved
+                    continue;
                 }
 
 				NameValueCollection postBody = new NameValueCollection();

@@ -77,7 +77,7 @@ namespace Com.HP.App.HPFaxUtilities
                 .Append(" /NumInFiles ").Append(numPages)
                 .Append(" /OutFile ")
                 .Append('"').Append(filePrefix).Append('.').Append(outputFormat).Append('"')
-                .Append(" /MfpDtf 1");
+                .Append(useMfpDtf ? " /MfpDtf 1" : string.Empty);
 
                 if (outputFormat.ToLower().Equals("pdf"))
                 {

@@ -217,6 +217,12 @@ namespace Com.HP.App.HPFaxUtilities
 		{
 			try
 			{
+				FaxLogSettings fls = GetSettings(e.PortName);
+				if (fls != null)
+				{
+					// the scrubber's timer would go on with no device
+					StopLogDataScrubber(fls);
+				}
 				Remove(e.PortName);
 				// Remove FaxLogSettings entry from hashtable
 			}
