@@ -2,12 +2,14 @@ using System;
 using System.Collections;
 using System.Collections.Specialized;
 using System.IO;
+using System.Reflection;
 using System.Resources;
 using System.Threading;
 using Com.HP.App.HPTools;
 using Com.HP.App.HPToolkit;
 using Com.HP.App.HPToolkit.HPDevice;
 using HPServiceCommunicator;
+using ServiceCommunicationObjects;
 using Xunit;
 
 namespace ToolboxFX.Tests
@@ -72,6 +74,68 @@ namespace ToolboxFX.Tests
 				list.ClientEnumerationRemoveEvent -= onRemove;
 				list.DeviceConnectionStateEvent -= onState;
 			}
+
+			// every printer of an addition after an empty first listing is added, each with its event
+			Service service = new Service();
+			Listing listing = new Listing(true, Products(), service);
+			System.Collections.Generic.List<string> added = new System.Collections.Generic.List<string>();
+			listing.ClientEnumerationAdditionEvent += (s, e) => added.Add(e.PortName);
+			service.Add("P1", "Child Model Driver", new[] { "P1" });
+			service.Add("P2", "Child Model Driver", null);
+			listing.Call("OnClientEnumerationAdditionEvent");
+			Assert.Equal(new[] { "P1", "P2" }, added);
+			Assert.NotNull(listing["P2"]);
+		}
+
+		/// <summary>A printer service that lists the printers a test gives it.</summary>
+		private class Service : IHPLaserJetService
+		{
+			private ArrayList _printers = new ArrayList();
+
+			public event ServiceCommunicator.EnumerationAddition ClientEnumerationAdditionEvent { add { } remove { } }
+			public event ServiceCommunicator.EnumerationRemoval ClientEnumerationRemovalEvent { add { } remove { } }
+			public event ServiceCommunicator.ServiceCloseDelegate SonServiceCloseEvent { add { } remove { } }
+
+			public void Add(string port, string driver, string[] addresses)
+			{
+				PRINTER_INFORMATION_TRANSPORT_STRUCT printer = new PRINTER_INFORMATION_TRANSPORT_STRUCT();
+				printer.GUID = printer.szPortName = port;
+				printer.szDriverName = driver;
+				printer.FriendlyNames = new string[0];
+				printer.AddressListFromEnumeration = addresses;
+				_printers.Add(printer);
+			}
+
+			public bool ReturnListOfDevices(ref ArrayList ListOfPrinters)
+			{
+				ListOfPrinters = _printers.Count == 0 ? null : new ArrayList(_printers);
+				return ListOfPrinters != null;
+			}
+
+			public bool SubscribeToConnectionChangeEvents(ServiceCommunicator.DeviceConnectionStateCallBack callBackMethod) { return true; }
+			public bool HttpGetRequest(string DeviceGuid, DeviceRequest Request, ref DeviceResponse Response) { return false; }
+			public bool HttpMultipleGetRequests(string DeviceGuid, ArrayList requests, ref ArrayList Responses) { return false; }
+			public bool HttpPostRequest(string DeviceGuid, DeviceRequest Request, ref DeviceResponse Response) { return false; }
+			public bool HttpPutRequest(string DeviceGuid, DeviceRequest Request, ref DeviceResponse Response) { return false; }
+			public bool HttpDeleteRequest(string DeviceGuid, DeviceRequest Request, ref DeviceResponse Response) { return false; }
+		}
+
+		/// <summary>A device list on a given service, listed first as the list's constructor lists it.</summary>
+		private class Listing : EnumerateClientDeviceList
+		{
+			public Listing(bool useDeviceDefinitionFile, string products, IHPLaserJetService service)
+			{
+				_useDeviceDefinitionFile = useDeviceDefinitionFile;
+				_productsDir = products;
+				_modelList = new ModelFinder(products);
+				_hsc = service;
+				Call("GetDeviceListFromService", useDeviceDefinitionFile);
+			}
+
+			public void Call(string method, params object[] args)
+			{
+				typeof(EnumerateClientDeviceList).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this, args);
+			}
 		}
 
 		[Fact]
@@ -81,6 +145,11 @@ namespace ToolboxFX.Tests
 			ClientDevice device = new EnumerateClientDeviceList(false)["USB001"];
 			Assert.Equal("IXVEVO LaserJet Fax 3050", device["Model"]);
 			Assert.Equal("FaxLog", device["FaxLogFolderPrefix"]);
+
+			// a printer listed with no enumerated address is listed all the same
+			Service service = new Service();
+			service.Add("P3", "IXVEVO LaserJet Fax 3050 PCL 6", null);
+			Assert.NotNull(new Listing(false, Products(), service)["P3"]);
 		}
 
 		private static string Model(string products, string name, string inherits, string values)
@@ -166,7 +235,19 @@ namespace ToolboxFX.Tests
 				strings.StringFactoryDevice = Device(products, "Child Model");
 				Assert.Equal("child own", strings.GetString("res_Own"));
 				Assert.Equal("parent", strings.GetString("res_Parent"));
-				Assert.Equal("Bonjour Marie", strings.GetString("res_Hello", "Marie"));
+				// a key in no file of the device's models is looked for in the global file, with no error logged
+				TextWriter console = Console.Out;
+				StringWriter stdout = new StringWriter();
+				Console.SetOut(stdout);
+				try
+				{
+					Assert.Equal("Bonjour Marie", strings.GetString("res_Hello", "Marie"));
+				}
+				finally
+				{
+					Console.SetOut(console);
+				}
+				Assert.DoesNotContain("out of range", stdout.ToString());
 			}
 			finally
 			{
@@ -174,6 +255,11 @@ namespace ToolboxFX.Tests
 			}
 
 			Assert.Equal("rtl", new StringFactory("TestStrings.properties", "ar-sa;q=1.0").TextDirection);
+
+			// the legacy Chinese culture names keep their language and country
+			StringFactory chinese = new StringFactory("TestStrings.properties", "zh-CHT;q=1.0");
+			Assert.Equal("zh-CHT", chinese.CurrentCulture.Name);
+			Assert.Equal("tw", chinese.Country);
 		}
 
 		[Fact]

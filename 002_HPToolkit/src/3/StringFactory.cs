@@ -283,7 +283,7 @@ namespace Com.HP.App.HPToolkit
             CultureInfo cultureInfo;
             if (lang.Equals("zh-CHT") || lang.Equals("zh-CHS"))
             {
-                cultureInfo = CultureInfo.CurrentUICulture;
+                cultureInfo = new CultureInfo(lang);
             }
             else
             {
@@ -464,7 +464,7 @@ namespace Com.HP.App.HPToolkit
                 string deviceLocation = null;
 
                 // Cycle through the ancestry list.
-                for ( int i = 1; i <= m_DeviceInheritanceList.Count; i++ )
+                for ( int i = 1; i < m_DeviceInheritanceList.Count; i++ )
                 {
                     // Get ancestor from list
                     ancestorModel = (string)m_DeviceInheritanceList[i];
@@ -522,8 +522,8 @@ namespace Com.HP.App.HPToolkit
                     }
                 }
 
-                // Default to String.Empty
-                return String.Empty;
+                // Not found: null, so that the default properties file is searched
+                return null;
             }
             catch ( Exception exception )
             {

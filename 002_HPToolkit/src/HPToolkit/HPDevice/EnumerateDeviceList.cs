@@ -248,10 +248,14 @@ namespace Com.HP.App.HPToolkit.HPDevice
 						friendlyNameList.Add(name);
 					}
 
-					ArrayList addrsFromEnum = new ArrayList(structPrt.AddressListFromEnumeration.Length);
-					foreach (string addr in structPrt.AddressListFromEnumeration)
+					ArrayList addrsFromEnum = null;
+					if (structPrt.AddressListFromEnumeration != null)
 					{
-						addrsFromEnum.Add(addr);
+						addrsFromEnum = new ArrayList(structPrt.AddressListFromEnumeration.Length);
+						foreach (string addr in structPrt.AddressListFromEnumeration)
+						{
+							addrsFromEnum.Add(addr);
+						}
 					}
 
 					ArrayList ipv6Addresses = null;
@@ -470,12 +474,18 @@ namespace Com.HP.App.HPToolkit.HPDevice
 			_hsc.ReturnListOfDevices(ref devListFromService);
 			if (devListFromService != null)
 			{
-				string portName = null;
+				ArrayList portNames = new ArrayList();
 				try
 				{
 					_devListRWL.AcquireWriterLock(_devListWriterTimeOut);
 					try
 					{
+						// a first listing that gave no list leaves none to add to
+						if (_devList == null)
+						{
+							_devList = Hashtable.Synchronized(new Hashtable());
+						}
+
 						// Go through all the devices in the list
 						foreach (global::ServiceCommunicationObjects.PRINTER_INFORMATION_TRANSPORT_STRUCT structPrt in devListFromService)
 						{
@@ -488,10 +498,14 @@ namespace Com.HP.App.HPToolkit.HPDevice
 									friendlyNameList.Add(name);
 								}
 
-								ArrayList addrsFromEnum = new ArrayList(structPrt.AddressListFromEnumeration.Length);
-								foreach (string addr in structPrt.AddressListFromEnumeration)
+								ArrayList addrsFromEnum = null;
+								if (structPrt.AddressListFromEnumeration != null)
 								{
-									addrsFromEnum.Add(addr);
+									addrsFromEnum = new ArrayList(structPrt.AddressListFromEnumeration.Length);
+									foreach (string addr in structPrt.AddressListFromEnumeration)
+									{
+										addrsFromEnum.Add(addr);
+									}
 								}
 								
 								ArrayList ipv6Addresses = null;
@@ -520,8 +534,8 @@ namespace Com.HP.App.HPToolkit.HPDevice
 										// write the new nd to the devices list
 										_devList[structPrt.szPortName] = newClientDevice;
 										// remember the port name for the event
-										portName = structPrt.szPortName;
-										break;
+										portNames.Add(structPrt.szPortName);
+										continue;
 									}
 								}
 								else
@@ -551,7 +565,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 										if (structPrt.szDriverName != null && entry.name.Equals(structPrt.szDriverName))
 										{
 											this._devList[structPrt.szPortName] = new ClientDevice(this, printInfo, entry.Value, _hsc);
-											portName = structPrt.szPortName;
+											portNames.Add(structPrt.szPortName);
 											break;
 										}
 									}
@@ -573,10 +587,13 @@ namespace Com.HP.App.HPToolkit.HPDevice
 					DebugOutput.WriteLine("EnumerateDeviceList.OnClientEnumerationAdditionEvent() ApplicationException, writer lock timed out.", 1);
 				}
 
-				// raise the external event
-				if (portName != null && ClientEnumerationAdditionEvent != null)
+				// raise the external event for each new device
+				foreach (string portName in portNames)
 				{
-					ClientEnumerationAdditionEvent(this, new DevEnumEventArgs(portName));
+					if (ClientEnumerationAdditionEvent != null)
+					{
+						ClientEnumerationAdditionEvent(this, new DevEnumEventArgs(portName));
+					}
 				}
 			}
 		}
