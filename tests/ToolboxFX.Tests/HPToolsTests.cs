@@ -119,6 +119,10 @@ namespace ToolboxFX.Tests
 			{
 				new Preferences(Root("OFF"));
 				DebugOutput.WriteLine("silent", DebugOutput.ErrorsOnly);
+
+				// debug settings given to Preferences stand over the manifest's
+				new Preferences(Root("DebugStdOut"), new[] { "OFF" }, new string[0]);
+				DebugOutput.WriteLine("silent too", DebugOutput.ErrorsOnly);
 			}
 			finally
 			{
@@ -139,6 +143,10 @@ namespace ToolboxFX.Tests
 			Assert.Equal("server", ((PersistedString)PersistenceManager.GetObject(dev, "name")).StringValue);
 			Assert.Null(PersistenceManager.GetObject(dev, "unknown"));
 			Assert.Null(PersistenceManager.GetObject("other-" + dev, "flag"));
+
+			// the shared settings file makes no object other than settings
+			PersistenceManager.SetObject(dev, "builder", new System.Text.StringBuilder("x"));
+			Assert.Throws<System.Runtime.Serialization.SerializationException>(() => PersistenceManager.GetObject(dev, "flag"));
 		}
 
 		[Fact]

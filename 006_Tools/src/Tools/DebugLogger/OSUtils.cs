@@ -190,7 +190,8 @@ namespace Com.HP.App.HPTools
 				{
 					if (_isWow64Process(processId_, out wowProcess))
 					{
-						return !wowProcess;
+						// a process outside WOW64 is 64-bit only on a 64-bit system
+						return !wowProcess && Environment.Is64BitOperatingSystem;
 					}
 					else
 					{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 
@@ -88,7 +89,9 @@ namespace Com.HP.App.HPTools
 
 			using (FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
 			{
-				return (Hashtable)new BinaryFormatter().Deserialize(fs);
+				BinaryFormatter formatter = new BinaryFormatter();
+				formatter.Binder = new SettingsBinder();
+				return (Hashtable)formatter.Deserialize(fs);
 			}
 		}
 
@@ -110,5 +113,22 @@ namespace Com.HP.App.HPTools
 		}
 
 		#endregion
+
+		/// <summary>
+		/// Lets a settings file make only settings objects (IObjectPersistence) and the tables and versions
+		/// that hold them: the settings folder is shared by every user of the machine.
+		/// </summary>
+		private class SettingsBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type type = Type.GetType(typeName + ", " + assemblyName);
+				if (type == null || !(typeof(IObjectPersistence).IsAssignableFrom(type) || type == typeof(Hashtable) || type == typeof(Version)))
+				{
+					throw new SerializationException("A settings file may not hold " + typeName);
+				}
+				return type;
+			}
+		}
 	}
 }

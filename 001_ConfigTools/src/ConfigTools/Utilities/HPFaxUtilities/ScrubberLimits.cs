@@ -1,4 +1,5 @@
 using System;
+using Com.HP.App.HPTools;
 
 namespace Com.HP.App.HPFaxUtilities
 {
@@ -7,7 +8,7 @@ namespace Com.HP.App.HPFaxUtilities
     /// megabytes (IFaxConstants.FaxLogBytesToDelete); 0 is no limit.
     /// </summary>
     [Serializable]
-    public class ScrubberLimits
+    public class ScrubberLimits : IObjectPersistence
     {
         public int _numDays;
         public int _numBytes;

@@ -43,6 +43,8 @@ namespace Com.HP.App.HPTools
 		{
 			SetElement("DebugTypes", debugType);
 			SetElement("DebugClasses", debugClasses);
+			// the debug outputs were opened with the manifest's settings: open them with these
+			OpenDebugOutputSources();
 		}
 
 		protected void InitializePrefs(string path)
