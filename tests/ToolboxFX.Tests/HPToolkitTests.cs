@@ -126,8 +126,7 @@ namespace ToolboxFX.Tests
 			public Listing(bool useDeviceDefinitionFile, string products, IHPLaserJetService service)
 			{
 				_useDeviceDefinitionFile = useDeviceDefinitionFile;
-				_productsDir = products;
-				_modelList = new ModelFinder(products);
+				Call("SetPreferences", products);
 				_hsc = service;
 				Call("GetDeviceListFromService", useDeviceDefinitionFile);
 			}
