@@ -167,7 +167,7 @@ namespace Com.HP.App.HPFaxUtilities
         public string MasterHostID
         {
             get { return _masterHostID; }
-            set { _masterHostID = value as string; }
+            set { _masterHostID = value; }
         }
 
         public bool DisplayMsgWhenFaxPrinted

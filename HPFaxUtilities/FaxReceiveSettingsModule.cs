@@ -305,7 +305,7 @@ namespace Com.HP.App.HPFaxUtilities
 		protected void GetLocalStoredSettings(ClientDevice theDevice, FaxReceiveSettings frs,
                                               bool usePersistedDeviceSettings)
 		{
-			FaxReceiveSettings persistedFrs = (FaxReceiveSettings)(object) PersistenceManager.GetObject(theDevice.PortName, "FaxReceiveSettings");
+			FaxReceiveSettings persistedFrs = (FaxReceiveSettings) PersistenceManager.GetObject(theDevice.PortName, "FaxReceiveSettings");
 
 			if (persistedFrs != null)
 			{
@@ -628,7 +628,7 @@ namespace Com.HP.App.HPFaxUtilities
             ImageConverter myConverter = new ImageConverter();
             myConverter.CanConvertFrom( MyByte.GetType() );
             bitmap = (Bitmap) myConverter.ConvertFrom(MyByte);
-            Color MyColor = (Color)bitmap.GetPixel(1,1);
+            Color MyColor = bitmap.GetPixel(1,1);
             
             bitmap.MakeTransparent(MyColor);
             MyStream.Close();
@@ -658,7 +658,7 @@ namespace Com.HP.App.HPFaxUtilities
             
 				ImageConverter myConverter = new ImageConverter();
 				bitmap = (Bitmap) myConverter.ConvertFrom(MyByte);
-				Color MyColor = (Color)bitmap.GetPixel(1,1);
+				Color MyColor = bitmap.GetPixel(1,1);
             
 				bitmap.MakeTransparent(MyColor);
 			}
