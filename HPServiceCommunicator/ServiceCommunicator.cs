@@ -46,7 +46,7 @@ namespace HPServiceCommunicator
         // Service event hookups 
         public event EnumerationAddition             ClientEnumerationAdditionEvent;
         public event EnumerationRemoval              ClientEnumerationRemovalEvent;
-        public event ServiceCloseDelegate            SonServiceCloseEvent;
+        public event ServiceCloseDelegate            ServiceCloseEvent;
 
         #endregion
 
@@ -728,11 +728,11 @@ namespace HPServiceCommunicator
         private void NotifyClientServiceExiting()
         {
             // Fire the event callback if there are listeners
-            if (SonServiceCloseEvent != null)
+            if (ServiceCloseEvent != null)
             {
-                if (SonServiceCloseEvent.GetInvocationList().Length > 0)
+                if (ServiceCloseEvent.GetInvocationList().Length > 0)
                 {
-                    SonServiceCloseEvent();
+                    ServiceCloseEvent();
                 }
             }
         }

@@ -11,7 +11,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
     {
         event ServiceCommunicator.EnumerationAddition ClientEnumerationAdditionEvent;
         event ServiceCommunicator.EnumerationRemoval ClientEnumerationRemovalEvent;
-        event ServiceCommunicator.ServiceCloseDelegate SonServiceCloseEvent;
+        event ServiceCommunicator.ServiceCloseDelegate ServiceCloseEvent;
 
         bool ReturnListOfDevices(ref ArrayList ListOfPrinters);
         bool SubscribeToConnectionChangeEvents(ServiceCommunicator.DeviceConnectionStateCallBack callBackMethod);

@@ -61,7 +61,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 
 		/// <summary>
 		/// Constructor.  If the <B>useDeviceDefinitionFile</B> == true, sets the products
-		/// directory and adds the OnSonServiceCloseEvent(), OnClientEnumerationAdditionEvent()
+		/// directory and adds the OnServiceCloseEvent(), OnClientEnumerationAdditionEvent()
 		/// and OnClientEnumerationRemovalEvent() handlers to the HPLaserJetServiceWrapper instance.
 		/// Get's the device list from the service call, and sets the internal device list
 		/// to the list returned.
@@ -109,7 +109,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 		{
 			this._hsc = hsc;
 			// subscribe to this event
-			_hsc.SonServiceCloseEvent += new HPServiceCommunicator.ServiceCommunicator.ServiceCloseDelegate(OnSonServiceCloseEvent);
+			_hsc.ServiceCloseEvent += new HPServiceCommunicator.ServiceCommunicator.ServiceCloseDelegate(OnServiceCloseEvent);
 			_hsc.ClientEnumerationAdditionEvent += new HPServiceCommunicator.ServiceCommunicator.EnumerationAddition(OnClientEnumerationAdditionEvent);
 			_hsc.ClientEnumerationRemovalEvent += new HPServiceCommunicator.ServiceCommunicator.EnumerationRemoval(OnClientEnumerationRemovalEvent);
 			_hsc.SubscribeToConnectionChangeEvents(new HPServiceCommunicator.ServiceCommunicator.DeviceConnectionStateCallBack(DeviceConnectionState));
@@ -119,7 +119,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 		/// Handles the service close event by logging it and throwing a
 		/// ServiceCommunicationException.
 		/// </summary>
-		protected virtual void OnSonServiceCloseEvent()
+		protected virtual void OnServiceCloseEvent()
 		{
 			DebugOutput.WriteLine("Caught a Service Close event.  Outputting any exception the Service passed back.", 3);
 			throw new ServiceCommunicationException();

@@ -94,7 +94,7 @@ namespace ToolboxFX.Tests
 
 			public event ServiceCommunicator.EnumerationAddition ClientEnumerationAdditionEvent { add { } remove { } }
 			public event ServiceCommunicator.EnumerationRemoval ClientEnumerationRemovalEvent { add { } remove { } }
-			public event ServiceCommunicator.ServiceCloseDelegate SonServiceCloseEvent { add { } remove { } }
+			public event ServiceCommunicator.ServiceCloseDelegate ServiceCloseEvent { add { } remove { } }
 
 			public void Add(string port, string driver, string[] addresses)
 			{
