@@ -91,7 +91,7 @@ namespace Com.HP.App.HPFaxUtilities
                         " for job #" + _faxJobIdentifier.FaxLogID + " could not be retrieved: " + 
                         message;
                     
-                    HPTools.ValdeLor.DebugOutput.WriteLine(logMessage, 2);
+                    HPTools.ValdeLor.DebugOutput.WriteLine(logMessage, HPTools.ValdeLor.DebugOutput.Summary);
                     LastError = message;
                     // the device keeps a page that was not retrieved
                     continue;
@@ -135,7 +135,7 @@ namespace Com.HP.App.HPFaxUtilities
             if (errorMessage != null)
             {
                 HPTools.ValdeLor.DebugOutput.WriteLine("-> FaxDocument: (" + _theDevice.PortName + ") " +
-                    "in PostConfirmation(), error occurred: " + errorMessage, 2);
+                    "in PostConfirmation(), error occurred: " + errorMessage, HPTools.ValdeLor.DebugOutput.Summary);
                     
                 LastError = errorMessage;
             }

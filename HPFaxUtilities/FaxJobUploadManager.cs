@@ -53,7 +53,7 @@ namespace Com.HP.App.HPFaxUtilities
             
             if (faxDoc.LastError != null)
             {
-                ValdeLor.DebugOutput.WriteLine("-> FaxJobUploadManager: error occurred while retrieving fax document, {0}, storing it anyway: {1}", 1, faxDoc.LastError, _theDevice.PortName);
+                ValdeLor.DebugOutput.WriteLine("-> FaxJobUploadManager: error occurred while retrieving fax document, {0}, storing it anyway: {1}", ValdeLor.DebugOutput.ErrorsOnly, faxDoc.LastError, _theDevice.PortName);
             }
 
             string fileReference;
@@ -153,7 +153,7 @@ namespace Com.HP.App.HPFaxUtilities
                 catch (System.Exception except)
                 {
                     ValdeLor.DebugOutput.WriteLine("FaxJobUploadManager.StoreFaxDocument(): Could not save fax: {0}\n{1}",
-                        1, except.Message, except.StackTrace);
+                        ValdeLor.DebugOutput.ErrorsOnly, except.Message, except.StackTrace);
 
                     //Show Error dialog box
                     HPAppTools.ViewProcessor viewProc = 

@@ -204,7 +204,7 @@ namespace Com.HP.App.HPFaxUtilities
 			catch(Exception ex)
 			{
 				ValdeLor.DebugOutput.WriteLine("FaxLogProcessor.OnAddDevice() Exception occurred: {0}", 
-					1, ex.Message);
+					ValdeLor.DebugOutput.ErrorsOnly, ex.Message);
 			}
 		}
 
@@ -229,7 +229,7 @@ namespace Com.HP.App.HPFaxUtilities
 			catch(Exception ex)
 			{
 				ValdeLor.DebugOutput.WriteLine("FaxLogProcessor.OnRemoveDevice() Exception occurred: {0}", 
-					1, ex.Message);
+					ValdeLor.DebugOutput.ErrorsOnly, ex.Message);
 			}
 		}
 
@@ -517,7 +517,7 @@ namespace Com.HP.App.HPFaxUtilities
 				}
 				catch (Exception e)
 				{
-					ValdeLor.DebugOutput.WriteLine("Persistence file not found: {0}", 1, e.Message);
+					ValdeLor.DebugOutput.WriteLine("Persistence file not found: {0}", ValdeLor.DebugOutput.ErrorsOnly, e.Message);
 				}
 				finally
 				{
@@ -597,7 +597,7 @@ namespace Com.HP.App.HPFaxUtilities
 				else
 				{
 					ValdeLor.DebugOutput.WriteLine("FaxLogProcessor: GetDeviceFaxLog(), could not obtain device fax log: {0}",
-						1, status);
+						ValdeLor.DebugOutput.ErrorsOnly, status);
 					fls.LastError = status;
 				}
 			}
@@ -712,12 +712,12 @@ namespace Com.HP.App.HPFaxUtilities
 			catch (SerializationException se)
 			{
 				ValdeLor.DebugOutput.WriteLine("FaxLogProcessor: StoreFaxLogLocally() - SerializationException: {0}",
-					1, se.Message);
+					ValdeLor.DebugOutput.ErrorsOnly, se.Message);
 			}
 			catch (Exception e)
 			{
 				ValdeLor.DebugOutput.WriteLine("FaxLogProcessor: StoreFaxLogLocally(), {0}", 
-					1, e.Message);
+					ValdeLor.DebugOutput.ErrorsOnly, e.Message);
 			}
 			finally
 			{

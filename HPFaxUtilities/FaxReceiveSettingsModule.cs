@@ -491,7 +491,7 @@ namespace Com.HP.App.HPFaxUtilities
 			}
 			catch (Exception exception)
 			{
-				ValdeLor.DebugOutput.WriteLine("FaxReceiveSettingsModule.OnAddDevice() Exception occurred: {0}", 1, exception.Message);
+				ValdeLor.DebugOutput.WriteLine("FaxReceiveSettingsModule.OnAddDevice() Exception occurred: {0}", ValdeLor.DebugOutput.ErrorsOnly, exception.Message);
 			}
         }
         
@@ -503,7 +503,7 @@ namespace Com.HP.App.HPFaxUtilities
 			}
 			catch (Exception exception)
 			{
-				ValdeLor.DebugOutput.WriteLine("FaxReceiveSettingsModule.OnRemoveDevice() Exception occurred: {0}", 1, exception.Message);
+				ValdeLor.DebugOutput.WriteLine("FaxReceiveSettingsModule.OnRemoveDevice() Exception occurred: {0}", ValdeLor.DebugOutput.ErrorsOnly, exception.Message);
 			}
         }
 

@@ -101,7 +101,7 @@ namespace Com.HP.App.HPToolkit
             {
                 // Default to U.S. English
                 m_browserLocale = new CultureInfo( "en-US" );
-                DebugOutput.WriteLine( "Error: " + e.Message, 1 );
+                DebugOutput.WriteLine( "Error: " + e.Message, DebugOutput.ErrorsOnly );
             }
 
             // Special case for ZH-CHT and ZH-CHS, since the existing

@@ -121,7 +121,7 @@ namespace Com.HP.App.HPToolkit
 		{
 			try
 			{
-				DebugOutput.WriteLine(msg, 1);
+				DebugOutput.WriteLine(msg, DebugOutput.ErrorsOnly);
 			}
 			catch(Exception)
 			{
@@ -150,7 +150,7 @@ namespace Com.HP.App.HPToolkit
 		{
 			try
 			{
-				DebugOutput.WriteLine("{0}\nInner Exception: {1}", 1, msg, e.Message);
+				DebugOutput.WriteLine("{0}\nInner Exception: {1}", DebugOutput.ErrorsOnly, msg, e.Message);
 			}
 			catch(Exception)
 			{

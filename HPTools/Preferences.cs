@@ -95,7 +95,7 @@ namespace Com.HP.App.HPTools
 				}
 				catch(Exception e)
 				{
-					DebugOutput.WriteLine("---> Preferences.DynamicObj:  Error: " + e.Message, 1);
+					DebugOutput.WriteLine("---> Preferences.DynamicObj:  Error: " + e.Message, DebugOutput.ErrorsOnly);
 					throw e;
 				}
 				finally

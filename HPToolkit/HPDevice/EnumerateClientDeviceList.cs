@@ -160,7 +160,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 				}
 				catch (ApplicationException)
 				{
-					DebugOutput.WriteLine("EnumerateDeviceList.GetDeviceListFromService() ApplicationException, writer lock timed out.", 1);
+					DebugOutput.WriteLine("EnumerateDeviceList.GetDeviceListFromService() ApplicationException, writer lock timed out.", DebugOutput.ErrorsOnly);
 				}
 			}
 		}
@@ -224,7 +224,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 				}
 				catch (ApplicationException)
 				{
-					DebugOutput.WriteLine("EnumerateDeviceList.DeviceConnectionState() ApplicationException, writer lock timed out.", 1);
+					DebugOutput.WriteLine("EnumerateDeviceList.DeviceConnectionState() ApplicationException, writer lock timed out.", DebugOutput.ErrorsOnly);
 				}
 			}
 		}
@@ -323,7 +323,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 					}
 					catch (Exception e)
 					{
-						DebugOutput.WriteLine("EnumerateDeviceList.RetrieveDeviceDefinitionResource exception: {0}", 1, e.Message);
+						DebugOutput.WriteLine("EnumerateDeviceList.RetrieveDeviceDefinitionResource exception: {0}", DebugOutput.ErrorsOnly, e.Message);
 						throw e;
 					}
 				}
@@ -415,7 +415,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 				}
 				catch (ApplicationException)
 				{
-					DebugOutput.WriteLine("EnumerateDeviceList.DeviceList ApplicationException, reader lock timed out.", 1);
+					DebugOutput.WriteLine("EnumerateDeviceList.DeviceList ApplicationException, reader lock timed out.", DebugOutput.ErrorsOnly);
 				}
 				return new Hashtable();
 			}
@@ -451,7 +451,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 				}
 				catch (ApplicationException)
 				{
-					DebugOutput.WriteLine("EnumerateDeviceList.this[] ApplicationException, reader lock timed out.", 1);
+					DebugOutput.WriteLine("EnumerateDeviceList.this[] ApplicationException, reader lock timed out.", DebugOutput.ErrorsOnly);
 				}
 				return null;
 			} 
@@ -584,7 +584,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 				}
 				catch (ApplicationException)
 				{
-					DebugOutput.WriteLine("EnumerateDeviceList.OnClientEnumerationAdditionEvent() ApplicationException, writer lock timed out.", 1);
+					DebugOutput.WriteLine("EnumerateDeviceList.OnClientEnumerationAdditionEvent() ApplicationException, writer lock timed out.", DebugOutput.ErrorsOnly);
 				}
 
 				// raise the external event for each new device
@@ -650,7 +650,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 			}
 			catch (ApplicationException)
 			{
-				DebugOutput.WriteLine("EnumerateDeviceList.GetRemovedPortNames() ApplicationException, reader lock timed out.", 1);
+				DebugOutput.WriteLine("EnumerateDeviceList.GetRemovedPortNames() ApplicationException, reader lock timed out.", DebugOutput.ErrorsOnly);
 			}
 			return portNameList;
 		}
@@ -687,7 +687,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 			}
 			catch (ApplicationException)
 			{
-				DebugOutput.WriteLine("EnumerateDeviceList.RemoveDevicesFromList() ApplicationException, writer lock timed out.", 1);
+				DebugOutput.WriteLine("EnumerateDeviceList.RemoveDevicesFromList() ApplicationException, writer lock timed out.", DebugOutput.ErrorsOnly);
 			}
 		}
 

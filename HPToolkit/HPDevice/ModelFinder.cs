@@ -101,7 +101,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
                 }
                 catch ( Exception e )
                 {
-                    DebugOutput.WriteLine("---> ModelFinder.LoadDriverList:  Error: " + e.Message, 1);
+                    DebugOutput.WriteLine("---> ModelFinder.LoadDriverList:  Error: " + e.Message, DebugOutput.ErrorsOnly);
                     throw e;
                 }
             }
