@@ -535,7 +535,6 @@ namespace Com.HP.App.HPToolkit.HPDevice
 										_devList[structPrt.szPortName] = newClientDevice;
 										// remember the port name for the event
 										portNames.Add(structPrt.szPortName);
-										continue;
 									}
 								}
 								else
