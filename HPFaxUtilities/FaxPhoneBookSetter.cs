@@ -43,6 +43,7 @@ namespace Com.HP.App.HPFaxUtilities
         /// <returns></returns>
         public string SetElements(ClientDevice device, string elements)
         {
+            _lastError = null;
             SetPhoneBookObject(device, elements);
 
             return _lastError;

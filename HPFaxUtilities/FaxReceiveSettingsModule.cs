@@ -513,10 +513,12 @@ namespace Com.HP.App.HPFaxUtilities
 			ValdeLor.DebugOutput.WriteLine("FaxReceiveSettingsAttribute ProcessMasterHostIDChange() called: masterHostID = " + newMasterHostID, 3);
 
 			FaxReceiveSettings frs = GetSettings(deviceAddress);
+			if ( frs == null )
+				return;	// the device is gone
 
 			bool newValue = false;
 			
-            if ( !(frs.MasterHostID.Equals(newMasterHostID)))
+            if ( !String.Equals(frs.MasterHostID, newMasterHostID))
 				newValue = true;
 				//changes from destination host declaration to not being destination host
 

@@ -318,7 +318,7 @@ namespace Com.HP.App.HPFaxUtilities
 
                 // The token is between where we are and the next delimiter
                 foundDoubleQuote = false;
-                while( !foundToken )
+                while( !foundToken && i < lineRecordChars.Length )
                 {
                     currentChar = lineRecordChars[i];
 

@@ -180,6 +180,7 @@ namespace Com.HP.App.HPFaxUtilities
 							DebugOutput.ErrorsOnly, e1.Message);
 						tempSB = new System.Text.StringBuilder(completeFilePath.Substring(0, filenameIndex));
 						tempSB.Append(System.IO.Path.DirectorySeparatorChar).Append("OtherFaxes");
+						System.IO.Directory.CreateDirectory(tempSB.ToString());
 					}
 				}
 

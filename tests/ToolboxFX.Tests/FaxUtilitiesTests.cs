@@ -61,6 +61,7 @@ namespace ToolboxFX.Tests
 				PhoneBook("E-mail Address,Business Fax,Name,Notes", "jane@example.com,555-0100,\"Doe, Jane\",")));
 			Assert.Equal("Ann B Lee=5550199", Imported(new ImportOutlookExpressPhoneBook(),
 				PhoneBook("Home Fax,Last Name,Middle Name,First Name,Notes", "555-0199,Lee,B,Ann,")));
+			Assert.Equal("Jane=5550100", Imported(new ImportOutlookExpressPhoneBook(), PhoneBook("Name,Business Fax", "Jane,555-0100")));
 
 			ImportDeviceExportedPhoneBook device = new ImportDeviceExportedPhoneBook();
 			Assert.Equal("Office=5550101|Team=1,2*", Imported(device, PhoneBook("exported", "1,Office,555-0101,false", "2,Team,\"1,2\",true")));
@@ -95,6 +96,8 @@ namespace ToolboxFX.Tests
 				"<SpeedDialEntry><SpeedDialNumber>1</SpeedDialNumber><Name>Office</Name><FaxNumber>5550101</FaxNumber><Group>false</Group></SpeedDialEntry>" +
 				"<SpeedDialEntry><SpeedDialNumber>2</SpeedDialNumber><Name>Team</Name><FaxNumber>1,3</FaxNumber><Group>true</Group></SpeedDialEntry>" +
 				"</SpeedDials></FaxPhoneBook>";
+			string groups = book.Remove(book.IndexOf("<SpeedDialEntry>"), book.IndexOf("</SpeedDialEntry>") + "</SpeedDialEntry>".Length - book.IndexOf("<SpeedDialEntry>"));
+			FaxPhoneBookSetter setter = new FaxPhoneBookSetter();
 			int puts = PhoneBookPuts();
 			try
 			{
@@ -107,10 +110,17 @@ namespace ToolboxFX.Tests
 				_service.Command("disconnect USB001");
 				Assert.True(SpinWait.SpinUntil(() => !manager.IsDeviceConnected, 10000));
 				string error = null;
-				string shown = PrinterServiceFixture.AnsweringMessageBox(delegate { error = new FaxPhoneBookSetter().SetElements(device, book); });
+				string shown = PrinterServiceFixture.AnsweringMessageBox(delegate { error = setter.SetElements(device, book); });
 				Assert.Equal("904", error);
 				Assert.StartsWith(device.ModelName + ": The printer is not connected.", shown);
 				Assert.Contains("; 03; Error in setting individual entries", File.ReadAllLines(ErrorLog.LogFile).Last());
+
+				// the same setter, once the printer is back, restores a book of groups alone
+				_service.Command("connect USB001");
+				Assert.True(SpinWait.SpinUntil(() => manager.IsDeviceConnected, 10000));
+				puts = PhoneBookPuts();
+				Assert.Null(setter.SetElements(device, groups));
+				Assert.Equal(puts + 1, PhoneBookPuts());
 			}
 			finally
 			{
@@ -247,6 +257,12 @@ namespace ToolboxFX.Tests
 				Thread.Sleep(2 * StateDevice.PollInterval);
 				_service.Edit("DevMgmt/FaxNotifications.xml", "<FaxReceiveFunction>Upload<", "<FaxReceiveFunction>Print<");
 				Assert.True(SpinWait.SpinUntil(() => !LogProcessor.IsFaxLogPollingTurnedOn("USB001") && !Persisted.ReceiveToPC, 10000));
+
+				// a master host change once this host has left it, with a message still on, turns the message off
+				Change(Settings(true, true));
+				Change(Settings(false, true));
+				_service.Edit("DevMgmt/FaxNotifications.xml", "<FaxMasterHostID>OTHER_USB001<", "<FaxMasterHostID>THIRD_USB001<");
+				Assert.True(SpinWait.SpinUntil(() => !Persisted.DisplayMsgWhenFaxPrinted, 10000));
 			}
 			finally
 			{
@@ -295,6 +311,16 @@ namespace ToolboxFX.Tests
 			}
 		}
 
+		private class Factory : IncomingFaxFactory
+		{
+			public Factory() : base(null) { }
+
+			public string Move(FaxLogEntry entry)
+			{
+				return MoveDataToNewDirectory(entry);
+			}
+		}
+
 		[Fact]
 		public void WaitingFaxIsReceivedToThePC()
 		{
@@ -326,6 +352,15 @@ namespace ToolboxFX.Tests
 				// the pages are said to be MFP-DTF only when they are
 				Assert.Contains(" /MfpDtf 1", new Convertor().CommandLine(true));
 				Assert.DoesNotContain("/MfpDtf", new Convertor().CommandLine(false));
+
+				// a fax whose number cannot name a folder goes to OtherFaxes
+				string root = Path.Combine(Path.GetTempPath(), "tbfx-received-" + Guid.NewGuid().ToString("N"));
+				Directory.CreateDirectory(Path.Combine(root, "4"));
+				File.WriteAllText(Path.Combine(root, "5550104"), "");
+				FaxLogEntry other = new FaxLogEntry("4", Path.Combine(root, "4") + Path.DirectorySeparatorChar, null, "FaxType_1", "1796907300", 1, "5550104", "OK", false, null, "0", null, null, "USB001");
+				string moved = Path.Combine(root, "OtherFaxes", "1796907300") + Path.DirectorySeparatorChar;
+				Assert.Equal(moved, new Factory().Move(other));
+				Assert.True(Directory.Exists(moved));
 			}
 			finally
 			{
