@@ -470,6 +470,16 @@ namespace HPServiceCommunicator
             return IsSuccessful;
         }
 
+        /// <summary>
+        /// <para>This removes the callback registered for connection state changes of the devices,
+        /// so that another one can be registered.</para>
+        /// </summary>
+        public void UnsubscribeFromConnectionChangeEvents()
+        {
+            _clientCallBackForConnection = null;
+            _im.UnregisterForConnectionChangeEvents(_guid);
+        }
+
 
         #endregion
 

@@ -188,7 +188,7 @@ namespace Com.HP.App.HPToolkit
 		public static bool SendStringToPrinter(string szPrinterName, string szString)
 		{
 			IntPtr pBytes;
-			int dwCount = szString.Length;
+			int dwCount = System.Text.Encoding.Default.GetByteCount(szString);
 			pBytes = Marshal.StringToCoTaskMemAnsi(szString);
 			SendBytesToPrinter(szPrinterName, pBytes, dwCount);
 			Marshal.FreeCoTaskMem(pBytes);

@@ -218,6 +218,17 @@ namespace Com.HP.App.HPToolkit
                     // If this is a file system path, the string has spaces replaced with underscores.
                     // Underscores must be added to this value when constructing the path
                     m_DeviceResName = deviceResourceName;
+                    m_DeviceLocation = (string)Preferences.GetValue( "ProductsDirectory" ) + 
+                                        Path.DirectorySeparatorChar + 
+                                        value + 
+                                        Path.DirectorySeparatorChar + 
+                                        "resources" +
+                                        Path.DirectorySeparatorChar + 
+                                        "strings" +
+                                        Path.DirectorySeparatorChar;
+                    m_DeviceRes = 
+                        ResourceManager.CreateFileBasedResourceManager(
+                            m_DeviceResName, m_DeviceLocation, null );
                 }
             }
         }
@@ -250,13 +261,20 @@ namespace Com.HP.App.HPToolkit
             // preferred language
 
             char[] separator = { ',' };
-            string[] localeArr = locales.Split( separator );
+            string[] localeArr = locales == null ? new string[0] : locales.Split( separator );
 
             CultureInfo cultureInfo = null;
             int counter = 0;
-            while ( cultureInfo == null ) 
+            while ( cultureInfo == null && counter < localeArr.Length ) 
             {
-                cultureInfo = RetrieveCulture( localeArr[counter] );
+                try
+                {
+                    cultureInfo = RetrieveCulture( localeArr[counter].Trim() );
+                }
+                catch ( ArgumentException )
+                {
+                    // an unknown or wildcard tag: try the next locale
+                }
                 counter = counter + 1;
             }
             return cultureInfo;

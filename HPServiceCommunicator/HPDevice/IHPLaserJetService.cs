@@ -15,6 +15,7 @@ namespace Com.HP.App.HPToolkit.HPDevice
 
         bool ReturnListOfDevices(ref ArrayList ListOfPrinters);
         bool SubscribeToConnectionChangeEvents(ServiceCommunicator.DeviceConnectionStateCallBack callBackMethod);
+        void UnsubscribeFromConnectionChangeEvents();
 
         bool HttpGetRequest(string DeviceGuid, DeviceRequest Request, ref DeviceResponse Response);
         bool HttpMultipleGetRequests(string DeviceGuid, ArrayList requests, ref ArrayList Responses);

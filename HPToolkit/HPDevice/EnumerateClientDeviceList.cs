@@ -749,6 +749,22 @@ namespace Com.HP.App.HPToolkit.HPDevice
 		/// </summary>
 		public void ShutDown()
 		{
+			// release what RegisterServiceEvents registered on the service object
+			if (_useDeviceDefinitionFile && _hsc != null)
+			{
+				_hsc.ServiceCloseEvent -= new HPServiceCommunicator.ServiceCommunicator.ServiceCloseDelegate(OnServiceCloseEvent);
+				_hsc.ClientEnumerationAdditionEvent -= new HPServiceCommunicator.ServiceCommunicator.EnumerationAddition(OnClientEnumerationAdditionEvent);
+				_hsc.ClientEnumerationRemovalEvent -= new HPServiceCommunicator.ServiceCommunicator.EnumerationRemoval(OnClientEnumerationRemovalEvent);
+				try
+				{
+					_hsc.UnsubscribeFromConnectionChangeEvents();
+				}
+				catch (Exception e)
+				{
+					// the service may have gone first
+					DebugOutput.WriteLine("EnumerateClientDeviceList.ShutDown(): {0}", DebugOutput.ErrorsOnly, e.Message);
+				}
+			}
 			_moduleDisposed = true;
 		}
 

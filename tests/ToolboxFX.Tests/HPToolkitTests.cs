@@ -85,16 +85,23 @@ namespace ToolboxFX.Tests
 			listing.Call("OnClientEnumerationAdditionEvent");
 			Assert.Equal(new[] { "P1", "P2" }, added);
 			Assert.NotNull(listing["P2"]);
+
+			// a list shut down lets go of the service's events and connection call-back
+			listing.Call("RegisterServiceEvents", service);
+			Assert.Equal(4, service.Handlers);
+			listing.ShutDown();
+			Assert.Equal(0, service.Handlers);
 		}
 
 		/// <summary>A printer service that lists the printers a test gives it.</summary>
 		private class Service : IHPLaserJetService
 		{
 			private ArrayList _printers = new ArrayList();
+			public int Handlers;
 
-			public event ServiceCommunicator.EnumerationAddition ClientEnumerationAdditionEvent { add { } remove { } }
-			public event ServiceCommunicator.EnumerationRemoval ClientEnumerationRemovalEvent { add { } remove { } }
-			public event ServiceCommunicator.ServiceCloseDelegate ServiceCloseEvent { add { } remove { } }
+			public event ServiceCommunicator.EnumerationAddition ClientEnumerationAdditionEvent { add { Handlers++; } remove { Handlers--; } }
+			public event ServiceCommunicator.EnumerationRemoval ClientEnumerationRemovalEvent { add { Handlers++; } remove { Handlers--; } }
+			public event ServiceCommunicator.ServiceCloseDelegate ServiceCloseEvent { add { Handlers++; } remove { Handlers--; } }
 
 			public void Add(string port, string driver, string[] addresses)
 			{
@@ -112,7 +119,8 @@ namespace ToolboxFX.Tests
 				return ListOfPrinters != null;
 			}
 
-			public bool SubscribeToConnectionChangeEvents(ServiceCommunicator.DeviceConnectionStateCallBack callBackMethod) { return true; }
+			public bool SubscribeToConnectionChangeEvents(ServiceCommunicator.DeviceConnectionStateCallBack callBackMethod) { Handlers++; return true; }
+			public void UnsubscribeFromConnectionChangeEvents() { Handlers--; }
 			public bool HttpGetRequest(string DeviceGuid, DeviceRequest Request, ref DeviceResponse Response) { return false; }
 			public bool HttpMultipleGetRequests(string DeviceGuid, ArrayList requests, ref ArrayList Responses) { return false; }
 			public bool HttpPostRequest(string DeviceGuid, DeviceRequest Request, ref DeviceResponse Response) { return false; }
@@ -233,6 +241,9 @@ namespace ToolboxFX.Tests
 			{
 				strings.StringFactoryDevice = Device(products, "Child Model");
 				Assert.Equal("child own", strings.GetString("res_Own"));
+				StringFactory byModel = new StringFactory("TestStrings.properties", "en-us");
+				byModel.StringFactoryDeviceModel = "Child Model";
+				Assert.Equal("child own", byModel.GetString("res_Own"));
 				Assert.Equal("parent", strings.GetString("res_Parent"));
 				// a key in no file of the device's models is looked for in the global file, with no error logged
 				TextWriter console = Console.Out;
@@ -254,6 +265,9 @@ namespace ToolboxFX.Tests
 			}
 
 			Assert.Equal("rtl", new StringFactory("TestStrings.properties", "ar-sa;q=1.0").TextDirection);
+			// an unknown first locale gives way to the next; none at all means U.S. English
+			Assert.Equal("fr-FR", new StringFactory("TestStrings.properties", "*, fr-fr;q=0.5").CurrentCulture.Name);
+			Assert.Equal("en-US", new StringFactory("TestStrings.properties", null).CurrentCulture.Name);
 
 			// the legacy Chinese culture names keep their language and country
 			StringFactory chinese = new StringFactory("TestStrings.properties", "zh-CHT;q=1.0");
@@ -278,14 +292,14 @@ namespace ToolboxFX.Tests
 			string file = spool + "\\job-" + Guid.NewGuid().ToString("N") + ".pjl";
 			File.WriteAllText(file, "@PJL FILE");
 
-			Assert.True(RawPrinterHelper.SendStringToPrinter("Fax Printer", "@PJL STRING"));
+			Assert.True(RawPrinterHelper.SendStringToPrinter("Fax Printer", "@PJL STRING é"));
 			Assert.True(RawPrinterHelper.SendFileToPrinter("Fax Printer", file));
 			Assert.False(RawPrinterHelper.SendStringToPrinter("No Printer", "x") && Directory.Exists(Path.Combine(spool, "No Printer")));
 			Assert.False(RawPrinterHelper.SendFileToPrinter("No Printer", file));
 
 			string[] documents = Directory.GetFiles(Path.Combine(spool, "Fax Printer"));
 			Array.Sort(documents);
-			Assert.Equal(new[] { "@PJL STRING", "@PJL FILE" }, Array.ConvertAll(documents, File.ReadAllText));
+			Assert.Equal(new[] { "@PJL STRING é", "@PJL FILE" }, Array.ConvertAll(documents, File.ReadAllText));
 		}
 	}
 
