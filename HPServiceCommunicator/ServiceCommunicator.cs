@@ -318,6 +318,14 @@ namespace HPServiceCommunicator
                 Trace.WriteLine(String.Format("ServiceCommunicator: ConnectToService exception: ({0}) - {1}", ex.GetType().ToString(), ex.Message));
 
             }
+            finally
+            {
+                // A failed connection releases its channel, so that a later attempt does not leave another one behind
+                if (!bOk && _ipc != null && ChannelServices.GetChannel(_ipc.ChannelName) == _ipc)
+                {
+                    ChannelServices.UnregisterChannel(_ipc);
+                }
+            }
             Trace.WriteLine("ServiceCommunicator:ConnectToService() exception: Returning out of ConnectToService <<");
 
             return bOk;
@@ -511,6 +519,12 @@ namespace HPServiceCommunicator
 
                 // Message the service.
                 bRetVal = _im.RegisterForEvents(deviceGuid, _guid, eventList);
+
+                // A refused subscription is not kept, so that it can be asked for again
+                if (!bRetVal)
+                {
+                    _registeredEventingDevices.Remove(deviceGuid);
+                }
             }
 
             return bRetVal;
@@ -794,8 +808,32 @@ namespace HPServiceCommunicator
         {
             if(_SC != null)
             {
-                _SC.Close();
+                try
+                {
+                    _SC.Close();
+                }
+                catch (NotImplementedException)
+                {
+                    // Mono has no Windows service controller to close
+                }
             }
+
+            // Unregister the device events and this client at the service and release the channel now,
+            // rather than leave it to the finalizer
+            if (_im != null)
+            {
+                foreach (string DeviceGuid in _registeredEventingDevices.Keys)
+                {
+                    _im.UnregisterForEvents(DeviceGuid, _guid);
+                }
+
+                _im.SendUnregisterRequest(_guid, _url);
+                ChannelServices.UnregisterChannel(_ipc);
+                _ccbc = null;
+                _im = null;
+                _clientServiceInit = false;
+            }
+            GC.SuppressFinalize(this);
         }
 
         #endregion

@@ -294,7 +294,7 @@ namespace PrinterServiceStandIn
                 Dictionary<string, ServiceCommunicator.EventTypes[]> subscribers;
                 if (!_subscriptions.TryGetValue(dev, out subscribers))
                 {
-                    if (!create)
+                    if (!create || !_printers.Exists(delegate(Printer p) { return p.Info.GUID == dev; }))
                     {
                         return false;
                     }

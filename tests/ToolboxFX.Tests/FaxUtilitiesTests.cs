@@ -102,7 +102,7 @@ namespace ToolboxFX.Tests
 			try
 			{
 				Assert.Null(new FaxPhoneBookSetter().SetElements(device, book));
-				Assert.Equal(puts + 2, PhoneBookPuts());
+				Assert.True(SpinWait.SpinUntil(() => PhoneBookPuts() == puts + 2, 5000));
 				Assert.Contains("<Name>Team</Name>", File.ReadAllText(_service.DeviceFile("DevMgmt/FaxPhoneBook.xml")));
 
 				// a printer error is shown, logged and returned
@@ -120,7 +120,7 @@ namespace ToolboxFX.Tests
 				Assert.True(SpinWait.SpinUntil(() => manager.IsDeviceConnected, 10000));
 				puts = PhoneBookPuts();
 				Assert.Null(setter.SetElements(device, groups));
-				Assert.Equal(puts + 1, PhoneBookPuts());
+				Assert.True(SpinWait.SpinUntil(() => PhoneBookPuts() == puts + 1, 5000));
 			}
 			finally
 			{

@@ -20,6 +20,7 @@ namespace ToolboxFX.Tests
 	{
 		public readonly string Devices;
 		public readonly bool ConnectsWithoutService;
+		public readonly int ChannelsLeftWithoutService;
 		public readonly ServiceCommunicator Communicator;
 		private readonly Process _service;
 		private readonly BlockingCollection<string> _output = new BlockingCollection<string>();
@@ -33,7 +34,9 @@ namespace ToolboxFX.Tests
 
 			// a failed connection cannot be retried in the same domain (its call-back URI stays registered)
 			AppDomain probeDomain = AppDomain.CreateDomain("no-service", null, AppDomain.CurrentDomain.SetupInformation);
-			ConnectsWithoutService = ((Probe)probeDomain.CreateInstanceAndUnwrap(typeof(Probe).Assembly.FullName, typeof(Probe).FullName)).Connects();
+			Probe probe = Probe.In(probeDomain);
+			ConnectsWithoutService = probe.Connects();
+			ChannelsLeftWithoutService = probe.Channels();
 			AppDomain.Unload(probeDomain);
 
 			// the settings of earlier runs would change what the modules do
@@ -229,9 +232,26 @@ namespace ToolboxFX.Tests
 
 	public class Probe : MarshalByRefObject
 	{
+		public static Probe In(AppDomain domain)
+		{
+			return (Probe)domain.CreateInstanceAndUnwrap(typeof(Probe).Assembly.FullName, typeof(Probe).FullName);
+		}
+
 		public bool Connects()
 		{
 			return ServiceCommunicator.Instance() != null;
+		}
+
+		public int Channels()
+		{
+			return Array.FindAll(System.Runtime.Remoting.Channels.ChannelServices.RegisteredChannels, c => c is System.Runtime.Remoting.Channels.Ipc.IpcChannel).Length;
+		}
+
+		/// <summary>Disposes a connected communicator: its channel goes with it.</summary>
+		public bool ReleasesOnDispose()
+		{
+			ServiceCommunicator.Instance().Dispose();
+			return Channels() == 0;
 		}
 	}
 

@@ -37,8 +37,19 @@ namespace ToolboxFX.Tests
 		public void InstanceConnectsOnlyWhenTheServiceRuns()
 		{
 			Assert.False(_service.ConnectsWithoutService);
+			Assert.Equal(0, _service.ChannelsLeftWithoutService);
 			Assert.NotNull(_service.Communicator);
 			Assert.Same(_service.Communicator, ServiceCommunicator.Instance());
+
+			AppDomain domain = AppDomain.CreateDomain("dispose", null, AppDomain.CurrentDomain.SetupInformation);
+			try
+			{
+				Assert.True(Probe.In(domain).ReleasesOnDispose());
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+			}
 		}
 
 		[Fact]
@@ -156,6 +167,21 @@ namespace ToolboxFX.Tests
 			_service.Command("event USB001 AlertTableChanged /DevMgmt/Alerts.xml");
 			Assert.False(kicked.WaitOne(1000));
 			Assert.False(c.UpdateEventSubscription(Guid, new[] { ServiceCommunicator.EventTypes.JobEvent }));
+
+			// a subscription the service refuses (no such printer yet) is not kept, so it can be made later
+			string later = "6f1c7e0a-3d2b-4c55-9a0e-000000000009";
+			ServiceCommunicator.EventTypes[] jobs = { ServiceCommunicator.EventTypes.JobEvent };
+			Assert.False(c.SubscribeToEvents(later, jobs, p => true));
+			_service.AddPrinter("USB009", "000000000009", "Some Other Driver");
+			try
+			{
+				Assert.True(c.SubscribeToEvents(later, jobs, p => true));
+				Assert.True(c.RemoveEventSubscription(later));
+			}
+			finally
+			{
+				_service.Command("remove USB009");
+			}
 		}
 	}
 }
