@@ -487,11 +487,11 @@ namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
 
                         textLine = textLine.Trim();
 
-                        // Ignore lines beginning with '#' and blank lines
+                        // Ignore lines beginning with '#', blank lines and lines with no '='
                         if (!textLine.StartsWith("#"))
                         {
                             string[] splitter = textLine.Split(new char[] { '=' });
-                            if (!splitter[0].Equals(""))
+                            if (!splitter[0].Equals("") && splitter.Length > 1)
                             {
                                 stringMap.Add(new KeyValuePair<string, string>(splitter[0], splitter[1]));
                             }
@@ -502,6 +502,7 @@ namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
                 catch (Exception e)
                 {
                     Console.WriteLine("Exception: " + e.Message);
+                    return stringMap;
                 }
                 finally
                 {
@@ -530,11 +531,11 @@ namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
 
                         textLine = textLine.Trim();
 
-                        // Ignore lines beginning with '#' and blank lines
+                        // Ignore lines beginning with '#', blank lines and lines with no '='
                         if (!textLine.StartsWith("#"))
                         {
                             string[] splitter = textLine.Split(new char[] { '=' });
-                            if (!splitter[0].Equals(""))
+                            if (!splitter[0].Equals("") && splitter.Length > 1)
                             {
                                 stringMap[splitter[0]] = splitter[1];
                             }
@@ -545,6 +546,7 @@ namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
                 catch (Exception e)
                 {
                     Console.WriteLine("Exception: " + e.Message);
+                    return stringMap;
                 }
                 finally
                 {
@@ -658,7 +660,7 @@ namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
 				}
 				else
 				{
-					returnList.Add("Entry " + listEntry + " not available in String Map");
+					returnList.Add(new EnumerationListItem("Entry " + listEntry + " not available in String Map", listEntry, localize));
 				}
 			}
 		}

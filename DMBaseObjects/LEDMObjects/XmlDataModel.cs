@@ -26,7 +26,7 @@ namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
                 while (e.InnerException != null)
                 {
                     message.Append("\r\n").Append(e.InnerException.Message);
-                    e = GetInnerException(e.InnerException);
+                    e = GetInnerException(e);
                     if (e == null)
                         break;
                 }
@@ -68,7 +68,7 @@ namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
                     while (e.InnerException != null)
                     {
                         message.Append("\r\n").Append(e.InnerException.Message);
-                        e = GetInnerException(e.InnerException);
+                        e = GetInnerException(e);
                         if (e == null)
                             break;
                     }

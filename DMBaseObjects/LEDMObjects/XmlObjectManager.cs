@@ -212,6 +212,7 @@ namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
                             _locationHeader =  "NOT SURE IF SERVICE WILL RETURN A LOCATION";
                             break;
                         case DeviceResponse.ResponseCodeEnum.DeviceDisconnected: //device is disconnected
+                            _currentResponseCode = ((int)response.ResponseCode).ToString();
                             _deviceConnected = false;
                             if (DeviceDisconnected != null)
                                 DeviceDisconnected(this, null);
@@ -376,16 +377,17 @@ namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
                 }
                 catch (Exception e)
                 {
+                    Exception original = e;
                     StringBuilder message = new StringBuilder();
                     message.Append(e.Message);
                     while (e.InnerException != null)
                     {
                         message.Append("\r\n").Append(e.InnerException.Message);
-                        e = GetInnerException(e.InnerException);
+                        e = GetInnerException(e);
                         if (e == null)
                             break;
                     }
-                    throw new Exception("Error while deserializing UiElementMapperClasses.xml: " + message.ToString());
+                    throw new Exception("Error while deserializing UiElementMapperClasses.xml: " + message.ToString(), original);
                 }
             }
             return null;
@@ -413,16 +415,17 @@ namespace Com.HP.App.HPToolkit.HPXML.LEDMObjects
             }
             catch (Exception e)
             {
+                Exception original = e;
                 StringBuilder message = new StringBuilder();
                 message.Append(e.Message);
                 while (e.InnerException != null)
                 {
                     message.Append("\r\n").Append(e.InnerException.Message);
-                    e = GetInnerException(e.InnerException);
+                    e = GetInnerException(e);
                     if (e == null)
                         break;
                 }
-                throw new Exception("Error while deserializing UiElementMapperClasses.xml: " + message.ToString());
+                throw new Exception("Error while deserializing UiElementMapperClasses.xml: " + message.ToString(), original);
             }
         }
 

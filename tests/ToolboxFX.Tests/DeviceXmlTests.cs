@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.Reflection;
+using System.Text;
 using System.Threading;
 using Com.HP.App.HPToolkit.HPDevice;
 using Com.HP.App.HPToolkit.HPXML.LEDMObjects;
@@ -49,6 +51,27 @@ namespace ToolboxFX.Tests
 			FaxLog again = (FaxLog)new System.Xml.Serialization.XmlSerializer(typeof(FaxLog)).Deserialize(new StringReader(log.ExtractXmlData().TrimStart('\uFEFF')));
 			Assert.Equal(log.FaxLogEntry[0].TimeDate, again.FaxLogEntry[0].TimeDate);
 			Assert.Equal(log.FaxLogEntry[1].NumPages, again.FaxLogEntry[1].NumPages);
+
+			// a tree that fails to parse tells every cause
+			Exception failed = Assert.Throws<Exception>(() => new Tree().Read("<Failing><Value>1</Value></Failing>", typeof(Failing)));
+			Assert.Contains("middle", failed.Message);
+			Assert.Contains("root", failed.Message);
+		}
+
+		public class Failing
+		{
+			public int Value
+			{
+				get { return 0; }
+				set { throw new InvalidOperationException("middle", new FormatException("root")); }
+			}
+		}
+
+		private class Tree : XmlDataModel
+		{
+			public override string ExtractXmlData() { return null; }
+
+			public object Read(string xml, Type type) { return DeserializeXmlIntoObject(Encoding.UTF8.GetBytes(xml), type); }
 		}
 
 		[Fact]
@@ -104,6 +127,12 @@ namespace ToolboxFX.Tests
 				Assert.Null(manager.GetTreeObject("FaxTasks"));
 				Assert.Equal("904", manager.CurrentResponseCode);
 
+				// a set that the printer answers as disconnected says so too
+				typeof(XmlObjectManager).GetField("_deviceConnected", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, true);
+				manager.SetLedmObject("FaxTasks", "<FaxTasks/>", XmlObjectManager.SetType.Change);
+				Assert.Equal("904", manager.CurrentResponseCode);
+				Assert.True(changed.WaitOne(10000));
+
 				_service.Command("connect USB001");
 				Assert.True(changed.WaitOne(10000));
 				Assert.True(manager.IsDeviceConnected);
@@ -111,6 +140,7 @@ namespace ToolboxFX.Tests
 			}
 			finally
 			{
+				if (!manager.IsDeviceConnected) _service.Command("connect USB001");
 				manager.DeviceDisconnected -= onDisconnected;
 				manager.DeviceConnected -= onConnected;
 			}
@@ -123,6 +153,7 @@ namespace ToolboxFX.Tests
 			public TestMapper(XmlObjectManager manager, bool set) : base(manager) { Settable = set; }
 
 			public NameValueCollection Map() { return LoadStringMap("ToolboxFX.Tests", "ToolboxFX.Tests.TestStringMap.txt"); }
+			public NameValueCollection Missing() { return LoadStringMap("ToolboxFX.Tests", "ToolboxFX.Tests.Missing.txt"); }
 			public List<KeyValuePair<string, string>> Pairs() { return LoadStringMap("ToolboxFX.Tests", "ToolboxFX.Tests.TestStringMap.txt", true); }
 			public string Mapped(string s) { return GetMappedString(s, Map()); }
 			public string Reverse(string s) { return GetReverseMappedString(s, Map()); }
@@ -140,6 +171,13 @@ namespace ToolboxFX.Tests
 			public override void WriteSettings(XmlObjectManager.SetType setMethod) { }
 		}
 
+		public class FailingMapper : TestMapper
+		{
+			public FailingMapper(XmlObjectManager manager, bool set) : base(manager, Fail()) { }
+
+			private static bool Fail() { throw new InvalidOperationException("middle", new FormatException("root")); }
+		}
+
 		[Fact]
 		public void UiElementMappersAreCreatedAndMapStrings()
 		{
@@ -148,6 +186,9 @@ namespace ToolboxFX.Tests
 			TestMapper mapper = (TestMapper)manager.GetNewSettableUiElementMapper(typeof(TestMapper));
 			Assert.True(mapper.Settable);
 			Assert.Null(manager.GetUiElementMapper("NoSuchMapper"));
+			Exception failed = Assert.Throws<Exception>(() => manager.GetUiElementMapper(typeof(FailingMapper)));
+			Assert.EndsWith("middle\r\nroot", failed.Message);
+			Assert.IsType<TargetInvocationException>(failed.InnerException);
 
 			Assert.Equal("Plain paper", mapper.Mapped("plain"));
 			Assert.Equal("String glossy not available in String Map", mapper.Mapped("glossy"));
@@ -160,7 +201,8 @@ namespace ToolboxFX.Tests
 			Assert.Equal("Entry glossy not available in String Map", listed[1].itemString);
 			ArrayList byName = mapper.ListedByName(new[] { "plain", "glossy" });
 			Assert.Equal("plain", ((EnumerationListItem)byName[0]).itemData);
-			Assert.Equal("Entry glossy not available in String Map", byName[1]);
+			Assert.Equal("Entry glossy not available in String Map", ((EnumerationListItem)byName[1]).itemString);
+			Assert.Empty(mapper.Missing());
 			Assert.Equal("plain", ((EnumerationListItem)TestMapper.Raw(new[] { "plain" })[0]).itemString);
 
 			mapper.EmailAlertsEnabled = true;
