@@ -32,7 +32,7 @@ namespace Com.HP.App.HPAppTools
 					OSUtils.AddFileSecurity(LogFile, FileSystemRights.FullControl, AccessControlType.Allow);
 				}
 				File.AppendAllText(LogFile, String.Format("{0}; {1}; {2}; {3}{4}",
-					DateTime.Now.ToString("r"), assemblyVersion, errorCode, message.Replace(Environment.NewLine, " "), Environment.NewLine));
+					DateTime.UtcNow.ToString("r"), assemblyVersion, errorCode, message.Replace(Environment.NewLine, " "), Environment.NewLine));
 			}
 		}
 	}

@@ -104,6 +104,23 @@ namespace ToolboxFX.Tests
 			string last = File.ReadAllLines(ErrorLog.LogFile).Last();
 			Assert.Contains("HPAppTools", last);
 			Assert.Contains("; 904; The printer is not connected. Check that the printer", last);
+
+			// the time is written in GMT, as it says, wherever the machine is
+			string zone = Environment.GetEnvironmentVariable("TZ");
+			Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+			TimeZoneInfo.ClearCachedData();
+			try
+			{
+				ErrorLog.WriteEvent("Test", "00", "zone");
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("TZ", zone);
+				TimeZoneInfo.ClearCachedData();
+			}
+			DateTime written = DateTime.ParseExact(File.ReadAllLines(ErrorLog.LogFile).Last().Split(';')[0], "r",
+				System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeUniversal | System.Globalization.DateTimeStyles.AdjustToUniversal);
+			Assert.True(Math.Abs((DateTime.UtcNow - written).TotalMinutes) < 5, written.ToString("r"));
 		}
 
 		[Fact]
